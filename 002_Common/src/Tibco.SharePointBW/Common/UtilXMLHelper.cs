@@ -1,0 +1,6 @@
+namespace Tibco.SharePointBW.Common
+{
+    public class UtilXMLHelper
+    {
+    }
+}
