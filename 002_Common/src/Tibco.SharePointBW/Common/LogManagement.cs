@@ -16,6 +16,10 @@ namespace Tibco.SharePointBW.Common
         private static string m_ini_name = "Tibco.SharePoint2010.Log.Config";
         private static string m_ini_key = "LogLevel";
 
+        public const string EVENT_HANDLER_TITLE = TibcoAppName.EVENT_HNADLER;
+        public const string WEB_PART_TITLE = TibcoAppName.REFRESH_DATA_WEBPART;
+        public const string TIBCO_COMMON_DLL_TITLE = TibcoAppName.Common_Function;
+
         private static Mutex m_WriteMutex = new Mutex();
 
         [DllImport("kernel32")]
@@ -158,6 +162,21 @@ namespace Tibco.SharePointBW.Common
         DEBUG,
         INFO,
         WARNING,
-        ERROR
+        ERROR,
+        // other names of the four levels, as the callers use them
+        Debug = DEBUG,
+        Verbose = DEBUG,
+        WebPart = DEBUG,
+        Info = INFO,
+        Information = INFO,
+        Warning = WARNING,
+        WARN = WARNING,
+        Error = ERROR,
+        Exception = ERROR,
+        Severity = ERROR
     };
+
+    public class LogCategory
+    {
+    }
 }

@@ -1,0 +1,36 @@
+using System;
+using System.IO;
+using Tibco.SharePointBW.Common;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tibco.SharePointBW.Tests
+{
+    /// <summary>Each test gets its own copy of the sample farm (SP_FARM) and its own log folder.</summary>
+    public abstract class FarmTest : IDisposable
+    {
+        public const string RootSite = "http://localhost:8080";
+        public const string DemoSite = "http://localhost:8080/sites/demo";
+
+        protected readonly string Folder;
+
+        protected FarmTest()
+        {
+            Folder = Path.Combine(Path.GetTempPath(), "spbw-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Folder);
+            string bin = Path.GetDirectoryName(typeof(FarmTest).Assembly.Location);
+            File.Copy(Path.Combine(bin, "..", "stubs", "SharePoint", "farm.xml"), Path.Combine(Folder, "farm.xml"));
+            Environment.SetEnvironmentVariable("SP_FARM", Path.Combine(Folder, "farm.xml"));
+            Environment.SetEnvironmentVariable("SP_USER", null);
+            LogManagement.m_Path = Path.Combine(Folder, "log");
+        }
+
+        public virtual void Dispose()
+        {
+            Environment.SetEnvironmentVariable("SP_FARM", null);
+            Environment.SetEnvironmentVariable("SP_USER", null);
+            try { Directory.Delete(Folder, true); } catch (IOException) { }
+        }
+    }
+}
