@@ -34,3 +34,49 @@ namespace Tibco.SharePointBW.Tests
         }
     }
 }
+
+namespace Tibco.SharePointBW.Tests
+{
+    using System.Linq;
+    using Microsoft.SharePoint;
+    using Tibco.SharePointBW.WCF.Custom.EMS;
+    using TIBCO.EMS.Server;
+
+    /// <summary>A farm test with the EMS replacement started in-process on a free port.</summary>
+    public abstract class EmsTest : FarmTest
+    {
+        protected readonly EmsServer Ems;
+
+        protected EmsTest()
+        {
+            string bin = Path.GetDirectoryName(typeof(FarmTest).Assembly.Location);
+            Ems = new EmsServer(Path.Combine(bin, "tibemsd.conf"), TextWriter.Null, 0);
+            Ems.Start();
+        }
+
+        public override void Dispose()
+        {
+            Ems.Stop();
+            base.Dispose();
+        }
+
+        protected EMSConfig NonJndiConfig()
+        {
+            return new EMSConfig { ProviderURL = "tcp://localhost:" + Ems.Port, EMSUserName = "admin", EMSPassword = "secret", ClientID = "sharepoint-" + Guid.NewGuid() };
+        }
+
+        protected EMSConfig JndiConfig()
+        {
+            return new EMSConfig
+            {
+                UsedJNDI = true, JNDIContextURL = "tibjmsnaming://localhost:" + Ems.Port, JNDIUsername = "admin", JNDIPassword = "secret",
+                JNDITopicConnectionFactory = "TopicConnectionFactory", JNDIQueueConnectionFactory = "QueueConnectionFactory", EMSUserName = "admin"
+            };
+        }
+
+        protected static SPList DemoList(string title)
+        {
+            return new SPSite(DemoSite).RootWeb.Lists[title];
+        }
+    }
+}

@@ -86,6 +86,17 @@ namespace Tibco.SharePointBW.WCF.Custom.PowerShell
             return returnContent;
         }
 
+        // HttpConfigManagement stores the n-th HTTP listener under <key><n> and their number under <key>.Count
+        private void DeleteHttpDestinations(SPList list, string key)
+        {
+            int count = Convert.ToInt32(list.RootFolder.Properties[key + ".Count"]);
+            for (int i = 1; i <= count; i++)
+            {
+                list.RootFolder.Properties[key + i] = null;
+            }
+            list.RootFolder.Properties[key + ".Count"] = null;
+        }
+
         private bool CleanUpEventReceivers(SPList list)
         {
             bool returnContent = false;
@@ -158,10 +169,10 @@ namespace Tibco.SharePointBW.WCF.Custom.PowerShell
                                                         foreach (string eventType in EVENT_TYPE_ARRAY)
                                                         {
                                                             if (list.RootFolder.Properties.ContainsKey(HttpConfig.HTTP_CONFIG_KEY
-                                                                                               + "." + list.Title + "." + eventType))
+                                                                                               + "." + list.Title + "." + eventType + ".Count"))
                                                             {
-                                                                list.RootFolder.Properties[HttpConfig.HTTP_CONFIG_KEY
-                                                                                               + "." + list.Title + "." + eventType] = null;
+                                                                DeleteHttpDestinations(list, HttpConfig.HTTP_CONFIG_KEY
+                                                                                               + "." + list.Title + "." + eventType);
 
                                                                 isDeleted = true;
                                                             }
@@ -170,10 +181,10 @@ namespace Tibco.SharePointBW.WCF.Custom.PowerShell
                                                         // 2.3 to delete the specification HTTP Configuration only for 
                                                         // notification configuration.
                                                         if (list.RootFolder.Properties.ContainsKey(HttpConfig.HTTP_CONFIG_KEY
-                                                                                                + "." + list.Title + "." + NOTIFICATION_EVENT_TYPE_DRP_VALUE))
+                                                                                                + "." + list.Title + "." + NOTIFICATION_EVENT_TYPE_DRP_VALUE + ".Count"))
                                                         {
-                                                            list.RootFolder.Properties[HttpConfig.HTTP_CONFIG_KEY
-                                                                                           + "." + list.Title + "." + NOTIFICATION_EVENT_TYPE_DRP_VALUE] = null;
+                                                            DeleteHttpDestinations(list, HttpConfig.HTTP_CONFIG_KEY
+                                                                                           + "." + list.Title + "." + NOTIFICATION_EVENT_TYPE_DRP_VALUE);
 
                                                             isDeleted = true;
                                                         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Tibco.SharePointBW.Common;
 
 namespace Tibco.SharePointBW.WCF.Custom.Constants
 {
@@ -12,6 +13,8 @@ namespace Tibco.SharePointBW.WCF.Custom.Constants
 
         public static String SUCESS_PREFIX = "Success";
         public static String FAILED_PREFIX = "Failed:";
+
+        public static String WCFCUSTOMWFSERVICENAME = TibcoAppName.WCF;
 
         public static List<string> GetAllEventTypes()
         {
