@@ -157,7 +157,7 @@ namespace Tibco.SharePointBW.EventHandler
                     for (int i = 1; i <= number; i++)
                     {
                         Hashtable subsubProps = spList.RootFolder.Properties;
-                        string httpConfigXml = subsubProps[HttpConfig.HTTP_CONFIG_KEY + "." + spList.Title + "." + Enum.GetName(eventtype.GetType(), eventtype) + "." + i].ToString();
+                        string httpConfigXml = subsubProps[HttpConfig.HTTP_CONFIG_KEY + "." + spList.Title + "." + Enum.GetName(eventtype.GetType(), eventtype) + i].ToString();
                         LogManagement.WriteLine("The HTTP Configuration information on root web:" + httpConfigXml, LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
                         configs.Add(HttpConfig.RestoreHttpConfigByXML(httpConfigXml, HttpConfigManagement.GlobalSecurityKey));
                     }
