@@ -276,7 +276,7 @@ namespace Microsoft.SharePoint
             get
             {
                 string url = ServerRelativeUrl.TrimEnd('/');
-                return IsRootWeb && site.ServerRelativeUrl == "/" ? "" : url.Substring(url.LastIndexOf('/') + 1);
+                return IsRootWeb ? "" : url.Substring(url.LastIndexOf('/') + 1);
             }
         }
 

@@ -171,6 +171,30 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
 
             return resultMesg;
         }
+
+        /// <summary>
+        /// test JMS connection with JNDI: the topic connection factory looked up as PublishJNDIEMSMessage does,
+        /// then a connection with the EMS user
+        /// </summary>
+        public string TestJMSConnection4JNDI(EMSConfig emsConfig)
+        {
+            string resultMesg = "true";
+            LogManagement.WriteLine("Enter TestJMSConnection4JNDI method, JNDI Context URL:" + emsConfig.JNDIContextURL, LogLevel.Info, this.ToString());
+            try
+            {
+                TopicConnectionFactory factory = new PublishJNDIEMSMessage().GetJMSTopicConnectionFactory(emsConfig);
+                TopicConnection connection = String.IsNullOrEmpty(emsConfig.EMSUserName) ? factory.CreateTopicConnection()
+                    : factory.CreateTopicConnection(emsConfig.EMSUserName, emsConfig.EMSPassword);
+                connection.Close();
+            }
+            catch (Exception e)
+            {
+                LogManagement.WriteLine(e.Message, LogLevel.Error, this.ToString());
+                return "failed" + e.Message;
+            }
+
+            return resultMesg;
+        }
     }
 
 }

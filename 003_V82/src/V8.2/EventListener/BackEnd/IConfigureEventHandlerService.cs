@@ -1,0 +1,6 @@
+namespace Tibco.SharePointBW.BWConfiguration.Management
+{
+    public interface IConfigureEventHandlerService
+    {
+    }
+}
