@@ -234,7 +234,7 @@ namespace Tibco.SharePointBW.Webparts
                     for (int i = 1; i <= count; i++)
                     {
                         string result = objProperty[HttpConfig.HTTP_CONFIG_KEY + "." + spList.Title + "."
-                        + HttpConfig.NOTIFICATION_TYPE_REFRESH_DATA + "." + i].ToString();
+                        + HttpConfig.NOTIFICATION_TYPE_REFRESH_DATA + i].ToString();
 
                         #region Log
                         LogManagement.WriteLine("The HTTP Configuration information on Refresh Data WebPart was found: " + i,

@@ -1,7 +1,8 @@
 // The host example (not SharePoint, and no logic of the plug-in): it does SharePoint's part for the hosted code.
 //   SharePointHost serve [port]      hosts the plug-in's WCF services for every site collection of the farm at
 //                                    <site collection URL>/_vti_bin/<class name>.svc, each host made by the
-//                                    plug-in's CustomMultipleBaseAddressBasicHttpBindingServiceHostFactory
+//                                    plug-in's CustomMultipleBaseAddressBasicHttpBindingServiceHostFactory, and
+//                                    <web URL>/_layouts/RefreshData.aspx?List=<list>, the page with the web parts
 //   SharePointHost item add <site URL> <web> <list title> Field=Value ...
 //   SharePointHost item update <site URL> <web> <list title> <id> Field=Value ...
 //   SharePointHost item delete <site URL> <web> <list title> <id>
@@ -73,6 +74,16 @@ namespace SharePointHost
                 {
                     Console.WriteLine("serving " + host.BaseAddresses[0]);
                 }
+                List<string> webUrls = new List<string>();
+                foreach (SPWebApplication application in SPWebService.ContentService.WebApplications)
+                {
+                    foreach (SPSite site in application.Sites)
+                    {
+                        webUrls.AddRange(site.AllWebs.Cast<SPWeb>().Select(w => w.Url));
+                    }
+                }
+                LayoutsPages.Serve(webUrls);
+                webUrls.ForEach(url => Console.WriteLine("serving " + url + "/_layouts/RefreshData.aspx?List=<list title or id>"));
                 Thread.Sleep(Timeout.Infinite);
             }
             if (args.Length >= 5 && args[0] == "item")
