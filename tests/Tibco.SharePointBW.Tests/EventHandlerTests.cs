@@ -72,10 +72,7 @@ namespace Tibco.SharePointBW.Tests
         [Fact]
         public void An_HTTP_listener_of_the_list_receives_the_same_body()
         {
-            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = FreePort();
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://localhost:" + port + "/");
             listener.Start();

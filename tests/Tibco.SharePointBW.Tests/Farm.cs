@@ -26,6 +26,15 @@ namespace Tibco.SharePointBW.Tests
             LogManagement.m_Path = Path.Combine(Folder, "log");
         }
 
+        protected static int FreePort()
+        {
+            System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
         public virtual void Dispose()
         {
             Environment.SetEnvironmentVariable("SP_FARM", null);

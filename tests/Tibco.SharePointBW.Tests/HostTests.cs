@@ -23,10 +23,7 @@ namespace Tibco.SharePointBW.Tests
         {
             new EMSServerConfigManagement().AddEMSServerConfigInfo4RootWeb(DemoSite, new EMSConfig { ProviderURL = "tcp://localhost:7222", EMSPassword = "secret" });
             new HttpConfigManagement().AddHttpServerConfigInfo4RootWeb(DemoSite, new HttpConfig { ServerUrl = "http://localhost:9/bw" });
-            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = FreePort();
             List<ServiceHost> hosts = SharePointHost.Program.OpenServices(port);
             try
             {

@@ -131,10 +131,7 @@ namespace Tibco.SharePointBW.Tests
         [Fact]
         public void HTTP_messages_are_posted_with_basic_authorization_and_retried_on_errors()
         {
-            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = FreePort();
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://localhost:" + port + "/");
             listener.Start();
