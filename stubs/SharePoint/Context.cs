@@ -45,7 +45,7 @@ namespace Microsoft.SharePoint
                     int layouts = address.IndexOf("/_vti_bin/", StringComparison.OrdinalIgnoreCase);
                     string webUrl = (layouts < 0 ? address : address.Substring(0, layouts)).TrimEnd('/');
                     SPSite site = new SPSite(webUrl);
-                    SPWeb web = site.AllWebs.Cast<SPWeb>().FirstOrDefault(w => String.Equals(w.Url, webUrl, StringComparison.OrdinalIgnoreCase)) ?? site.RootWeb;
+                    SPWeb web = site.OpenWeb(new Uri(webUrl).AbsolutePath) ?? site.RootWeb;
                     return new SPContext(web, null);
                 }
                 return null;

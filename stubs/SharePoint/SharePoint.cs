@@ -553,17 +553,17 @@ namespace Microsoft.SharePoint
 
         public SPListItem GetItemById(int id)
         {
-            XElement item = Element.Elements("Item").FirstOrDefault(i => (int)i.Attribute("ID") == id);
-            if (item == null)
-            {
-                throw new ArgumentException("Item does not exist. It may have been deleted by another user.");
-            }
-            return new SPListItem(this, item);
+            return FindItem(i => (int)i.Attribute("ID") == id);
         }
 
         public SPListItem GetItemByUniqueId(Guid uniqueId)
         {
-            XElement item = Element.Elements("Item").FirstOrDefault(i => new Guid((string)i.Attribute("UniqueId")) == uniqueId);
+            return FindItem(i => new Guid((string)i.Attribute("UniqueId")) == uniqueId);
+        }
+
+        private SPListItem FindItem(Func<XElement, bool> match)
+        {
+            XElement item = Element.Elements("Item").FirstOrDefault(match);
             if (item == null)
             {
                 throw new ArgumentException("Item does not exist. It may have been deleted by another user.");

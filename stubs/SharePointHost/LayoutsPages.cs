@@ -152,7 +152,7 @@ namespace SharePointHost
                 context.RewritePath(Layouts(context.Request.Path), false);
                 string webUrl = context.Request.Headers[PageRequest.WebUrlHeader];
                 SPSite site = new SPSite(webUrl);
-                SPWeb web = site.AllWebs.Cast<SPWeb>().First(w => String.Equals(w.Url, webUrl, StringComparison.OrdinalIgnoreCase));
+                SPWeb web = site.OpenWeb(new Uri(webUrl).AbsolutePath);
                 string listTag = context.Request.QueryString["List"] ?? "";
                 Guid listId;
                 SPList list = Guid.TryParse(listTag, out listId) ? web.Lists[listId] : web.Lists[listTag];

@@ -50,7 +50,8 @@ int GetPrivateProfileString(const char *section, const char *key, const char *de
         while (fgets(buf, sizeof buf, f) != NULL)
         {
             char *line = trim(buf), *v;
-            if (is_section(line, section, &header) || header) { in_section = !!is_section(line, section, &header); continue; }
+            int match = is_section(line, section, &header);
+            if (header) { in_section = match; continue; }
             if (in_section && (v = key_value(line, key)) != NULL)
             {
                 strncpy(value, v, sizeof value - 1);
@@ -84,10 +85,11 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
             char *line;
             strcpy(copy, buf);
             line = trim(copy);
-            if (is_section(line, section, &header) || header)
+            int match = is_section(line, section, &header);
+            if (header)
             {
                 if (in_section && !written && val != NULL) { fprintf(mem, "%s=%s\n", key, val); written = 1; }
-                in_section = is_section(line, section, &header);
+                in_section = match;
                 fprintf(mem, "%s\n", line);
                 continue;
             }
