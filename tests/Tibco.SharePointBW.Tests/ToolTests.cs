@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.SharePoint;
 using Tibco.SharePointBW.BWConfiguration.Management;
+using Tibco.SharePointBW.Common;
 using Tibco.SharePointBW.WCF.Custom.EMS;
 using Tibco.SharePointBW.WCF.Custom.EventHandler;
 using Xunit;
@@ -101,6 +103,30 @@ namespace Tibco.SharePointBW.Tests
             modify.Controls["txtEMSUserName"].Text = "operator";
             Click(modify, "btnSave_Click");
             Assert.Equal("operator", new EMSServerConfigManagement().GetEMSServerConfigInfoByKey4RootWeb(DemoSite).EMSUserName);
+        }
+
+        [Fact]
+        public void The_destination_and_event_handler_tabs_open_with_a_configuration_ticked()
+        {
+            new EMSServerConfigManagement().AddEMSServerConfigInfo4RootWeb(DemoSite, NonJndiConfig());
+            IndexForm index = new IndexForm();
+            index.Show();
+            try
+            {
+                ((ListView)index.Controls.Find("lsViewNotificationEMSConfig", true).Single()).Items[0].Checked = true;
+                TabControl tabs = (TabControl)index.Controls.Find("tabCntrl", true).Single();
+                tabs.SelectedTab = (TabPage)index.Controls.Find("tpJMSDestination", true).Single();
+                tabs.SelectedTab = (TabPage)index.Controls.Find("tpRegisterEventHandler", true).Single();
+                Assert.Equal("tpRegisterEventHandler", tabs.SelectedTab.Name);
+                Assert.NotEmpty(((ComboBox)index.Controls.Find("cmbJMSConnectionFactoryType", true).Single()).Items);
+                Assert.NotEmpty(((ComboBox)index.Controls.Find("cmbWebnames4JMSDes", true).Single()).Items);
+                Assert.NotEmpty(((ComboBox)index.Controls.Find("cmbWebName4EventBinding", true).Single()).Items);
+                Assert.DoesNotContain(Directory.GetFiles(Folder, "*.log", SearchOption.AllDirectories), log => File.ReadAllText(log).Contains("[" + LogLevel.ERROR + "]"));
+            }
+            finally
+            {
+                index.Close();
+            }
         }
 
         [Fact]

@@ -1560,10 +1560,10 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
 
         private void ResetJMSDestinationAndEventHandlerConfigTab(EMSConfigurationInfoVO temObj)
         {
+            this.LoadConnectionFactoryType();
             configureCommonService.LoadSelectedWebApplicationAndSiteCollection(cmbWebApplications4JMSDes, cmbSiteCollections4JMSDes, temObj);
             configureCommonService.LoadSelectedWebApplicationAndSiteCollection(cmbWebApplications4EventBinding, cmbSiteCollections4EventBinding, temObj);
             LoadNotificationTypeJMSDestination(cmbNotificationType4JMSDes);
-            this.LoadConnectionFactoryType();
             LoadEventType();
         }
 
