@@ -35,6 +35,20 @@ namespace Tibco.SharePointBW.Tests
 
             Assert.False(LogManagement.WriteLine("a warning", LogLevel.WARN, TibcoAppName.WCF));
             Assert.True(LogManagement.WriteLine("an error", LogLevel.Severity, TibcoAppName.WCF));
+
+            // an INI that can't be made gives no level: the line is lost, without an exception
+            File.WriteAllText(Path.Combine(Folder, "file"), "");
+            LogManagement.m_Path = Path.Combine(Folder, "file", "log");
+            Assert.False(LogManagement.WriteLine("an error", LogLevel.Severity, TibcoAppName.WCF));
+        }
+
+        [Fact]
+        public void WriteFile_replaces_a_longer_content()
+        {
+            string file = Path.Combine(Folder, "written.txt");
+            LogManagement.WriteFile(file, System.Text.Encoding.UTF8.GetBytes("a longer first content"));
+            LogManagement.WriteFile(file, System.Text.Encoding.UTF8.GetBytes("short"));
+            Assert.Equal("short", File.ReadAllText(file));
         }
 
         [Fact]

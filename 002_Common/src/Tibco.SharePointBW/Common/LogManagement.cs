@@ -65,7 +65,12 @@ namespace Tibco.SharePointBW.Common
              * Do what,Error which dll,in which app
              */
             string logfilelevel = ReadLogLevel(m_Path, m_debug_level_ini);
-            LogLevel cfglogLevel = (LogLevel)Enum.Parse(typeof(LogLevel), logfilelevel, true);
+            LogLevel cfglogLevel;
+            if (!Enum.TryParse(logfilelevel, true, out cfglogLevel))
+            {
+                //the level can't be read: INFO, the level that the INI file is made with
+                cfglogLevel = LogLevel.INFO;
+            }
 
             if (loglevel < cfglogLevel)
             {
@@ -147,7 +152,7 @@ namespace Tibco.SharePointBW.Common
             try
             {
                 FileInfo f = new FileInfo(filename);
-                FileStream fs = f.OpenWrite();
+                FileStream fs = f.Open(FileMode.Create, FileAccess.Write);
                 fs.Write(dataText, 0, dataText.Length);
                 fs.Close();
             }
