@@ -21,6 +21,11 @@ namespace Microsoft.SharePoint.Administration
             get { return new SPPropertyBag(FarmStore.Child(FarmStore.Root, "Properties"), true); }
         }
 
+        public void Update()
+        {
+            FarmStore.Save();
+        }
+
         public SPServiceCollection Services
         {
             get { return new SPServiceCollection(new SPService[] { SPWebService.ContentService }); }

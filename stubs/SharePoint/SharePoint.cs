@@ -151,6 +151,7 @@ namespace Microsoft.SharePoint
     {
         internal readonly XElement Element;
         private SPWeb rootWeb;
+        private readonly string requestUrl;
 
         internal SPSite(XElement element)
         {
@@ -178,6 +179,7 @@ namespace Microsoft.SharePoint
                 throw new FileNotFoundException("The site " + requestUrl + " could not be found in the Web application.");
             }
             Element = found;
+            this.requestUrl = url;
         }
 
         internal static string AbsoluteUrl(XElement site)
@@ -213,9 +215,13 @@ namespace Microsoft.SharePoint
             get { return new SPEventReceiverDefinitionCollection(FarmStore.Child(Element, "EventReceivers")); }
         }
 
+        /// <summary>Opens the web that the URL given to the constructor names: the deepest web whose URL starts it.</summary>
         public SPWeb OpenWeb()
         {
-            return RootWeb;
+            XElement web = requestUrl == null ? null : Element.Descendants("Web")
+                .Where(w => requestUrl.StartsWith(new SPWeb(this, w).Url + "/", StringComparison.OrdinalIgnoreCase))
+                .OrderByDescending(w => ((string)w.Attribute("Url")).Length).FirstOrDefault();
+            return web == null ? RootWeb : new SPWeb(this, web);
         }
 
         /// <summary>Opens a web by site-relative or server-relative URL; null where there is none.</summary>

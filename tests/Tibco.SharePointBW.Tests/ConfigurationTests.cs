@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Microsoft.SharePoint;
 using Tibco.SharePointBW.WCF.Custom.EMS;
@@ -31,6 +32,8 @@ namespace Tibco.SharePointBW.Tests
         [Fact]
         public void Root_EMS_configuration_is_stored_encrypted_read_back_clear_and_deleted()
         {
+            string otherFarm = Path.Combine(Folder, "other-farm.xml");
+            File.Copy(Environment.GetEnvironmentVariable("SP_FARM"), otherFarm);
             EMSConfig config = NonJndiConfig();
             config.JNDIPassword = "jndi-secret";
             ems.AddEMSServerConfigInfo4RootWeb(DemoSite, config);
@@ -47,6 +50,12 @@ namespace Tibco.SharePointBW.Tests
 
             ems.DeleteEMSServerConfigInfo4RootWeb(DemoSite, config);
             Assert.Null(ems.GetEMSServerConfigInfoByKey4RootWeb(DemoSite));
+
+            // the key is the farm's own, the same for EMS and HTTP: another farm gets another key
+            string key = EMSServerConfigManagement.GlobalSecurityKey;
+            Assert.Equal(key, HttpConfigManagement.GlobalSecurityKey);
+            Environment.SetEnvironmentVariable("SP_FARM", otherFarm);
+            Assert.NotEqual(key, EMSServerConfigManagement.GlobalSecurityKey);
         }
 
         [Fact]
@@ -68,6 +77,7 @@ namespace Tibco.SharePointBW.Tests
             // the site collection lists the topics of both notification types
             List<string[]> bySite = ems.GetEMSDestinationNameBySiteCollection(DemoSite, null);
             Assert.Equal(new[] { products.ID.ToString(), "Products", "refresh.topic", rd }, bySite.Single());
+            Assert.Empty(ems.GetEMSDestinationNameBySiteCollection(DemoSite, new List<string> { eh }));
 
             ems.DeleteEMSDestinationName4List(DemoSite, false, "/", "Products", eh, "Queue");
             Assert.Equal(new[] { "", "" }, ems.GetEMSDestinationConfigByKey4List(DemoSite, true, products.ParentWeb.ID.ToString(), products.ID.ToString(), eh));
@@ -99,6 +109,8 @@ namespace Tibco.SharePointBW.Tests
         [Fact]
         public void HTTP_root_configuration_is_added_read_and_deleted()
         {
+            string otherFarm = Path.Combine(Folder, "other-farm.xml");
+            File.Copy(Environment.GetEnvironmentVariable("SP_FARM"), otherFarm);
             HttpConfig config = new HttpConfig { ServerUrl = "http://localhost:9/bw", Retries = 2, RetriesInterval = 10, UserName = "bw", Password = "pw" };
             http.AddHttpServerConfigInfo4RootWeb(DemoSite, config);
             HttpConfig read = http.GetHttpServerConfigInfoByKey4RootWeb(DemoSite);
@@ -108,6 +120,11 @@ namespace Tibco.SharePointBW.Tests
 
             http.DeleteHttpServerConfigInfo4RootWeb(DemoSite, config);
             Assert.Null(http.GetHttpServerConfigInfoByKey4RootWeb(DemoSite));
+
+            // the key is the farm's own: another farm gets another key
+            string key = HttpConfigManagement.GlobalSecurityKey;
+            Environment.SetEnvironmentVariable("SP_FARM", otherFarm);
+            Assert.NotEqual(key, HttpConfigManagement.GlobalSecurityKey);
         }
 
         [Fact]
@@ -137,6 +154,9 @@ namespace Tibco.SharePointBW.Tests
             byGuid.ListGUIDs = new List<string> { products.ID.ToString() };
             Assert.Equal("Event types for selected lists registered successfully.", register.register4Lists(byGuid));
             register.register4Lists(ListRegistration("ItemDeleted"));
+            Assert.Contains("'NoSuchEvent'", register.register4Lists(ListRegistration("NoSuchEvent")));
+            byGuid.EventTypeList = new List<string> { "NoSuchEvent" };
+            Assert.Contains("'NoSuchEvent'", register.register4Lists(byGuid));
             products.EventReceivers.Add(SPEventReceiverType.ItemAdded, "Other.Receivers, Version=1.0.0.0", "Other.Receiver");
 
             Assert.Equal("Event Types were unregistered successfully.", register.unRegister4Lists(ListRegistration("ItemAdded", "ItemDeleted")));

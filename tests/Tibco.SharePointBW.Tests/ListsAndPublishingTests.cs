@@ -42,6 +42,7 @@ namespace Tibco.SharePointBW.Tests
             Assert.True(lists.StoreEventOperationsToListProp(DemoSite, "", null, "Tasks", new[] { "ItemAdded", "ItemDeleted" }));
             Assert.Equal("ItemAdded@@##ItemDeleted", DemoList("Tasks").RootFolder.Properties[ListsManagement.IdentifyListConfig]);
             Assert.False(lists.StoreEventOperationsToListProp(DemoSite, "", null, "No such list", new[] { "ItemAdded" }));
+            Assert.False(lists.StoreEventOperationsToListProp("http://localhost:9999/no-such-site", "", null, "Tasks", new[] { "ItemAdded" }));
         }
 
         [Fact]
@@ -163,7 +164,7 @@ namespace Tibco.SharePointBW.Tests
 
                 status = 500;
                 requests.Clear();
-                new PublishHttpMessageService(config).PublishHttpMessage("<Event/>", null);
+                Assert.StartsWith("Failed:", new PublishHttpMessageService(config).PublishHttpMessage("<Event/>", null));
                 Assert.Equal(3, requests.Count);
             }
             finally

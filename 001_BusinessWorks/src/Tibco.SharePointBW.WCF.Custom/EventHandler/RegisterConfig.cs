@@ -249,6 +249,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EventHandler
                                                 }
                                                 catch (Exception ex)
                                                 {
+                                                    strReturn = ex.Message;
                                                     Common.LogManagement.WriteLine(ex.StackTrace,
                                                            Common.LogLevel.ERROR,
                                                            "TIBCO Custom WCF");
@@ -270,6 +271,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EventHandler
                                                 }
                                                 catch (Exception ex)
                                                 {
+                                                    strReturn = ex.Message;
                                                     Common.LogManagement.WriteLine(ex.StackTrace,
                                                            Common.LogLevel.ERROR,
                                                            "TIBCO Custom WCF");

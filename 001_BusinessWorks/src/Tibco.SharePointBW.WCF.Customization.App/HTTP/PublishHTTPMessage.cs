@@ -33,7 +33,7 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
                             statusCode = response.StatusCode;
                             if (statusCode == HttpStatusCode.OK)
                             {
-                                break;
+                                return;
                             }
                         }
                     }
@@ -53,6 +53,7 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
                     LogManagement.WriteLine(string.Format("Exception was thrown when send data to listener server {0}.Exception:{1}", url, e.ToString()), LogLevel.Error, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
                 }
             }
+            throw new Exception(string.Format("The data could not be sent to listener server {0} in {1} attempts.", url, maxAttempts));
         }
 
         private HttpWebRequest CreateHttpWebRequest(HttpConfig cfg)
@@ -72,7 +73,7 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             {
                 //Add an https (SSL) client cerificate to the request.
                 LogManagement.WriteLine(cfg.CertificateName, LogLevel.Information, "Test Delete");
-                X509Store store = new X509Store(StoreName.Root, StoreLocation.LocalMachine);
+                X509Store store = new X509Store(StoreName.My, StoreLocation.LocalMachine);
                 store.Open(OpenFlags.OpenExistingOnly);
 
                 //Find Certificates:

@@ -163,8 +163,9 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
                     //寫入方式
                     if (string.IsNullOrEmpty(securityKey))
                     {
-                        securityKey = "GLOBAL_SECURITY_KEY_PLACEHOLDER";
-                        farm.Properties["__TIBCO_GLOBAL_SECURITY_KEY__"] = securityKey;
+                        farm.Properties["__TIBCO_GLOBAL_SECURITY_KEY__"] = Guid.NewGuid().ToString("N");
+                        farm.Update();
+                        securityKey = farm.Properties["__TIBCO_GLOBAL_SECURITY_KEY__"] as string;
                     }
                 }
                 catch (Exception)

@@ -33,9 +33,10 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     strGlobalSecurityKey = locFarm.Properties["__TIBCO_GLOBAL_SECURITY_KEY__"] as String;
                     if (String.IsNullOrEmpty(strGlobalSecurityKey))
                     {
-                        //By default
-                        strGlobalSecurityKey = "<GLOBAL_SECURITY_KEY>";
-                        locFarm.Properties["__TIBCO_GLOBAL_SECURITY_KEY__"] = strGlobalSecurityKey;
+                        //By default, a new random key of this farm, kept in the farm properties
+                        locFarm.Properties["__TIBCO_GLOBAL_SECURITY_KEY__"] = Guid.NewGuid().ToString("N");
+                        locFarm.Update();
+                        strGlobalSecurityKey = locFarm.Properties["__TIBCO_GLOBAL_SECURITY_KEY__"] as String;
                     }
                 }
                 catch (Exception)
@@ -144,6 +145,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                                         manager = new RegisterEventHandleManager();
                                         manager.unregister4List(nextList, WCFConstants.GetAllEventTypes());
                                     }                                
+                                    every.Dispose();
                                 }
                             }
                         }
@@ -313,8 +315,11 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                             SPWeb everyWeb = null;
                             everyWeb = getSPWebByWebTag(go, useGUID, webTag);
 
-                            everyWeb.AllProperties[EMSConfig.EMS_CONFIG_KEY] = emsConfig.SerializeToXMLstring(GlobalSecurityKey);
-                            everyWeb.Update();
+                            using (everyWeb)
+                            {
+                                everyWeb.AllProperties[EMSConfig.EMS_CONFIG_KEY] = emsConfig.SerializeToXMLstring(GlobalSecurityKey);
+                                everyWeb.Update();
+                            }
                         }
                     });
                 SPSecurity.RunWithElevatedPrivileges(myCode);
@@ -348,6 +353,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                             SPWeb everyWeb = null;
                             everyWeb = getSPWebByWebTag(go, useGUID, webTag);
 
+                            using (everyWeb)
                             if (everyWeb.AllProperties.ContainsKey(EMSConfig.EMS_CONFIG_KEY))
                             {
                                 everyWeb.AllProperties[EMSConfig.EMS_CONFIG_KEY] = null;
@@ -393,6 +399,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
 
                             everyWeb = getSPWebByWebTag(go, useGUID, webTag);
 
+                            using (everyWeb)
                             if (everyWeb.AllProperties.ContainsKey(EMSConfig.EMS_CONFIG_KEY))
                             {
                                 string emsConfigXML = everyWeb.AllProperties[EMSConfig.EMS_CONFIG_KEY].ToString();
@@ -442,6 +449,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                             SPWeb everyWeb = null;
                             everyWeb = getSPWebByWebTag(go, useGUID, webTag);
 
+                            using (everyWeb)
                             if (everyWeb != null)
                             {
                                 SPList spList = getSPListByListTag(everyWeb, useGUID, listTag);
@@ -483,6 +491,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                             SPWeb everyWeb = null;
                             everyWeb = getSPWebByWebTag(go, useGUID, webTag);
 
+                            using (everyWeb)
                             if (everyWeb != null)
                             {
                                 SPList spList = getSPListByListTag(everyWeb, useGUID, listTag);
@@ -539,6 +548,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                             SPWeb everyWeb = null;
                             everyWeb = getSPWebByWebTag(go, useGUID, webTag);
 
+                            using (everyWeb)
                             if (everyWeb != null)
                             {
                                 SPList spList = getSPListByListTag(everyWeb, useGUID, listTag);
@@ -605,6 +615,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                             SPWeb everyWeb = null;
                             everyWeb = getSPWebByWebTag(go, useGUID, webTag);
 
+                            using (everyWeb)
                             if (everyWeb != null)
                             {
                                 if (listTag != null)
@@ -700,6 +711,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                             SPWeb everyWeb = null;
                             everyWeb = getSPWebByWebTag(go, useGUID, webTag);
 
+                            using (everyWeb)
                             if (everyWeb != null)
                             {
                                 if (listTag != null)
@@ -877,6 +889,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                             SPWeb everyWeb = null;
                             everyWeb = getSPWebByWebTag(go, useGUID, webTag);
 
+                            using (everyWeb)
                             if (everyWeb != null)
                             {
                                 SPList spList = getSPListByListTag(everyWeb, useGUID, listTag);
@@ -927,6 +940,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                             SPWeb everyWeb = null;
                             everyWeb = getSPWebByWebTag(go, useGUID, webTag);
 
+                            using (everyWeb)
                             if (everyWeb != null)
                             {
                                 SPList spList = getSPListByListTag(everyWeb, useGUID, listTag);
@@ -993,6 +1007,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                             SPWeb everyWeb = null;
                             everyWeb = getSPWebByWebTag(go, useGUID, webTag);
 
+                            using (everyWeb)
                             if (everyWeb != null)
                             {
                                 SPListCollection allAisLists = everyWeb.Lists;
@@ -1071,7 +1086,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                                         //notification type
                                         destinationName = null;
 
-                                        if (spl.RootFolder.Properties.ContainsKey(EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_EVENT_HANDLE_TOPIC))
+                                        if ((lsNotificationType == null || lsNotificationType.Contains(EMSConfig.NOTIFICATION_TYPE_EVENT_HANDLER))
+                                            && spl.RootFolder.Properties.ContainsKey(EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_EVENT_HANDLE_TOPIC))
                                         {
                                             destinationName = (string)(spl.RootFolder.Properties[EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_EVENT_HANDLE_TOPIC]);
                                             //Add one line history destination name
@@ -1085,7 +1101,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                                                 lsDestinationName.Add(messageLine);
                                             }
                                         }
-                                        if (spl.RootFolder.Properties.ContainsKey(EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_REFRESH_DATA_TOPIC))
+                                        if ((lsNotificationType == null || lsNotificationType.Contains(EMSConfig.NOTIFICATION_TYPE_REFRESH_DATA))
+                                            && spl.RootFolder.Properties.ContainsKey(EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_REFRESH_DATA_TOPIC))
                                         {
                                             destinationName = (string)(spl.RootFolder.Properties[EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_REFRESH_DATA_TOPIC]);
                                             //Add one line history destination name
@@ -1101,6 +1118,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                                         }
                                     }
                                 }
+                                everyWeb.Dispose();
                             }
                         }
                     });

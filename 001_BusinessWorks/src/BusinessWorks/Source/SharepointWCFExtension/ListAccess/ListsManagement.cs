@@ -38,6 +38,7 @@ namespace Tibco.SharePointBW.WCF.Custom.ListAccess
                 {
                     spWeb = spSite.OpenWeb(spWebName);
                     SPListCollection lists = spWeb.Lists;
+                    using (spWeb)
                     if (lists != null)
                     {
                         foreach (SPList list in lists)
@@ -136,10 +137,18 @@ namespace Tibco.SharePointBW.WCF.Custom.ListAccess
                         returnContent = false;
                         LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Custom WCF".ToString());
                     }
+                    finally
+                    {
+                        if (spWeb != null)
+                        {
+                            spWeb.Dispose();
+                        }
+                    }
                 }
             }
             catch (Exception e)
             {
+                returnContent = false;
                 LogManagement.WriteLine(e.Message, LogLevel.ERROR, "Contoso Custom WCF".ToString());
                 LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Custom WCF".ToString());
             }
@@ -221,8 +230,9 @@ namespace Tibco.SharePointBW.WCF.Custom.ListAccess
                 SPSecurity.RunWithElevatedPrivileges(delegate()
                 {
                     using (SPSite level2 = new SPSite(siteUrl))
+                    using (SPWeb level2Web = level2.OpenWeb())
                     {
-                        oQueryResults = SPContext.Current.Web.GetSiteData(oSiteQuery);
+                        oQueryResults = level2Web.GetSiteData(oSiteQuery);
                     }
                 });
 
@@ -376,6 +386,13 @@ namespace Tibco.SharePointBW.WCF.Custom.ListAccess
                         LogManagement.WriteLine(e.Message, LogLevel.ERROR, "Contoso Custom WCF".ToString());
                         LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Custom WCF".ToString());
                         lsListFields = null;
+                    }
+                    finally
+                    {
+                        if (spWeb != null)
+                        {
+                            spWeb.Dispose();
+                        }
                     }
                 }
             }
