@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading;
+using System.Xml.Linq;
 using Microsoft.SharePoint;
 using Tibco.SharePointBW.WCF.Custom.EMS;
 using Tibco.SharePointBW.WCF.Custom.EventHandler;
@@ -51,6 +52,12 @@ namespace Tibco.SharePointBW.Tests
             Assert.Equal("ItemAdded", properties["EventType"]);
             Assert.Equal("Products", properties["ListTitle"]);
             Assert.Equal("4", properties["ListItemId"]);
+
+            // a "]]>" in a value stays text of its element
+            AddProduct("Lamp]]><Injected/><![CDATA[x");
+            XDocument body = XDocument.Parse(Ems.Received[1].Body);
+            Assert.Equal("Lamp]]><Injected/><![CDATA[x", body.Descendants("ListItemDisplayName").Single().Value);
+            Assert.Empty(body.Descendants("Injected"));
         }
 
         [Fact]

@@ -79,7 +79,8 @@ namespace Tibco.SharePointBW.EventHandler
                 {
                     isHaveSpecialCharacter = true;
                     sb.Append(xmlEscapeHead);
-                    sb.Append(strSource);
+                    // a "]]>" in the value is split over two CDATA sections, so it can't end the section
+                    sb.Append(strSource.Replace(xmlEscapeTail, "]]" + xmlEscapeTail + xmlEscapeHead + ">"));
                     sb.Append(xmlEscapeTail);
                     break;
                 }
