@@ -96,6 +96,10 @@ namespace Tibco.SharePointBW.Tests
             Assert.Equal("secret", stored.EMSPassword);
             Assert.False(stored.UsedJNDI);
             Assert.Equal(1, ((ListView)index.Controls.Find("lsViewNotificationEMSConfig", true).Single()).Items.Count);
+            MainForm main = new MainForm();
+            main.ListEMSConfigInformation();
+            ListViewItem row = ((ListView)main.Controls.Find("lsViewNotificationEMSConfig", true).Single()).Items.Cast<ListViewItem>().Single();
+            Assert.DoesNotContain(row.SubItems.Cast<ListViewItem.ListViewSubItem>(), s => s.Text == "secret");
 
             EMSConfigurationInfoVO info = new EMSConfigurationInfoVO { WebApplicationGUID = "x", WebApplicationName = "SharePoint - 8080", SiteCollectionItemVO = new StrItemVO(DemoSite, DemoSite), EmsConfig = stored };
             MaintainEMSConfigurationForm modify = new MaintainEMSConfigurationForm(index, info, true);

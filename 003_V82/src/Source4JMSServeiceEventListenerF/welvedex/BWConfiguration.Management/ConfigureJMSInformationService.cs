@@ -65,6 +65,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 SPSiteCollection siteCollection = spWebCurrentApp.Sites;
                 foreach (SPSite spSiteNew in siteCollection)
                 {
+                    using (spSiteNew)
                     if (!spSiteNew.RootWeb.AllProperties.ContainsKey(EMSConfig.EMS_CONFIG_KEY))
                     {
                         returnvalue= false;

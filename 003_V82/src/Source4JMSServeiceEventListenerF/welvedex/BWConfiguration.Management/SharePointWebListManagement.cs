@@ -267,6 +267,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                                                 lsWebSiteWithEMSConfigVO.Add(webSiteWithEMSConfigVO);
                                             }
 
+                                            spSiteNew.Dispose();
                                         }
                                         webApplicationsVO.WebSites = allWeb;
                                         webApplicationsVO.WebSiteWithEMSConfigs = lsWebSiteWithEMSConfigVO;

@@ -67,7 +67,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                     ListViewItem.SubItems.Add(emsConfInfoVO.SiteCollectionItemVO.name);
                     ListViewItem.SubItems.Add(emsConfig.ProviderURL);
                     ListViewItem.SubItems.Add(emsConfig.EMSUserName);
-                    ListViewItem.SubItems.Add(emsConfig.EMSPassword);
+                    ListViewItem.SubItems.Add(String.IsNullOrEmpty(emsConfig.EMSPassword) ? "" : "******");
                     if (emsConfig.UsedJNDI == true)
                         ListViewItem.SubItems.Add("Y");
                     else
@@ -76,7 +76,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                     ListViewItem.SubItems.Add(emsConfig.JNDITopicConnectionFactory);
                     ListViewItem.SubItems.Add(emsConfig.JNDIContextFactory);
                     ListViewItem.SubItems.Add(emsConfig.JNDIUsername);
-                    ListViewItem.SubItems.Add(emsConfig.JNDIPassword);
+                    ListViewItem.SubItems.Add(String.IsNullOrEmpty(emsConfig.JNDIPassword) ? "" : "******");
                     ListViewItem.SubItems.Add(emsConfig.ClientID);
                     lsViewNotificationEMSConfig.Items.Add(ListViewItem);
                 }
