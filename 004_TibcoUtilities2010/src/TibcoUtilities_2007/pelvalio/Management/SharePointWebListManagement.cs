@@ -388,6 +388,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
 
                                         }
 
+                                        site.Dispose();
                                     }
                                     webApplicationsVO.WebSites = lsWebSite;
                                     webApplicationsVO.WebSiteWithEMSConfigs = lsSiteCollectionWithEMSConfigVO;
