@@ -117,7 +117,7 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2016
                 spList = currentSPContext.List;
 
                 currentListId = currentSPContext.ListId.ToString();
-                currentListTitle = currentSPContext.List != null ? currentSPContext.List.ToString() : "";
+                currentListTitle = currentSPContext.List != null ? currentSPContext.List.Title : "";
             }
             catch (Exception exp)
             {

@@ -100,6 +100,7 @@ namespace Tibco.SharePointBW.Webparts
                 LogManagement.WriteLine(exp.Message, LogLevel.Severity, "RefreshData WebPart");
                 LogManagement.WriteLine(exp.StackTrace, LogLevel.Severity, "RefreshData WebPart");
                 #endregion
+                hasResult = false;
             }
             finally
             {

@@ -583,11 +583,6 @@ namespace Microsoft.SharePoint
             return (SPUser.Current.Permissions & permissionMask) == permissionMask;
         }
 
-        public override string ToString()
-        {
-            return Title;
-        }
-
         /// <summary>Calls the list's registered item receivers of this event type, as SharePoint does.</summary>
         internal void FireItemEvent(SPEventReceiverType type, SPListItem item)
         {

@@ -36,6 +36,7 @@ namespace Tibco.SharePointBW.Tests
 
             SPWeb web = new SPSite(DemoSite).RootWeb;
             Assert.True(service.BatchDeleteCurrentListItemData(web, web.Lists["Shared Documents"]));
+            Assert.False(service.BatchDeleteCurrentListItemData(web, null));
 
             Assert.Equal(0, new SPSite(DemoSite).RootWeb.Lists["Shared Documents"].ItemCount);
             Assert.Equal(2, Ems.Received.Count(m => m.Body.Contains("<EventType>ItemDeleted</EventType>")));
@@ -95,6 +96,10 @@ namespace Tibco.SharePointBW.Tests
             Assert.Equal(new SPSite(DemoSite).RootWeb.Lists["Tasks"].ID.ToString(), parts[7]);
             Assert.Equal("Tasks", parts[8]);
             Assert.Equal("REFRESH_DATA", message.Properties.Single().Value);
+
+            LayoutsPages.Process("POST", page, headers, Encoding.UTF8.GetBytes(form.Replace(HttpUtility.UrlEncode("RefreshData2016$btnRefreshData"), HttpUtility.UrlEncode("RefreshData2010$ctl00$btnRefreshData"))));
+            parts = Ems.Receive("tasks.refresh", TimeSpan.FromSeconds(10)).Body.Split(new[] { WebPartConstants.SPRefreshDataEMSMessageSplitStr }, StringSplitOptions.None);
+            Assert.Equal("Tasks", parts[8]);
         }
 
         [Fact]

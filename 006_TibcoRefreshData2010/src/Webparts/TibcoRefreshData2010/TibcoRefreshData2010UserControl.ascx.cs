@@ -107,7 +107,7 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2010
 
                 //  List GUID, current list uid, For example: {190AD040-1C41-4757-BF7E-E1E229DDA8CA} 
                 currentList_UID = currentContext.ListId.ToString();
-                currentList_DisplayName = currentContext.List == null ? "" : currentContext.List.ToString();
+                currentList_DisplayName = currentContext.List == null ? "" : currentContext.List.Title;
                 
             }
             catch (Exception ex)
