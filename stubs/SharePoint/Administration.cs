@@ -15,10 +15,10 @@ namespace Microsoft.SharePoint.Administration
             get { return new SPFarm(); }
         }
 
-        /// <summary>The farm's property bag; each change is written to the farm file at once.</summary>
+        /// <summary>The farm's property bag; Update() writes its changes to the farm file.</summary>
         public Hashtable Properties
         {
-            get { return new SPPropertyBag(FarmStore.Child(FarmStore.Root, "Properties"), true); }
+            get { return new SPPropertyBag(FarmStore.Child(FarmStore.Root, "Properties")); }
         }
 
         public void Update()

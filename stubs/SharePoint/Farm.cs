@@ -116,12 +116,10 @@ namespace Microsoft.SharePoint
     public class SPPropertyBag : Hashtable
     {
         private readonly XElement element;
-        private readonly bool saveOnSet;
 
-        internal SPPropertyBag(XElement element, bool saveOnSet)
+        internal SPPropertyBag(XElement element)
         {
             this.element = element;
-            this.saveOnSet = saveOnSet;
         }
 
         private XElement Find(object key)
@@ -154,10 +152,6 @@ namespace Microsoft.SharePoint
                 else
                 {
                     property.SetAttributeValue("Value", Convert.ToString(value));
-                }
-                if (saveOnSet)
-                {
-                    FarmStore.Save();
                 }
             }
         }

@@ -307,7 +307,7 @@ namespace Microsoft.SharePoint
             {
                 if (allProperties == null)
                 {
-                    allProperties = new SPPropertyBag(FarmStore.Child(Element, "Properties"), false);
+                    allProperties = new SPPropertyBag(FarmStore.Child(Element, "Properties"));
                 }
                 return allProperties;
             }
@@ -611,7 +611,7 @@ namespace Microsoft.SharePoint
 
         internal SPFolder(XElement propertiesElement)
         {
-            properties = new SPPropertyBag(propertiesElement, false);
+            properties = new SPPropertyBag(propertiesElement);
         }
 
         public Hashtable Properties { get { return properties; } }
