@@ -25,30 +25,30 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2016
         public TibcoRefreshData2016()
         {
             #region log
-            LogManagement.WriteLine("Enter WebPart Refresh Data function:TibcoRefreshData2013()", LogLevel.WebPart, "RefreshData WebPart");
+            LogManagement.WriteLine("Enter WebPart Refresh Data function:TibcoRefreshData2013()", LogLevel.DEBUG, "RefreshData WebPart");
             #endregion
             webPartService = new WebPartService();
             #region log
-            LogManagement.WriteLine("Enter WebPart Refresh Data function:TibcoRefreshData2013()", LogLevel.WebPart, "RefreshData WebPart");
+            LogManagement.WriteLine("Enter WebPart Refresh Data function:TibcoRefreshData2013()", LogLevel.DEBUG, "RefreshData WebPart");
             #endregion
         }
 
         protected override void OnInit(EventArgs e)
         {
             #region log
-            LogManagement.WriteLine("Enter WebPart Refresh Data function:OnInit", LogLevel.WebPart, "RefreshData WebPart");
+            LogManagement.WriteLine("Enter WebPart Refresh Data function:OnInit", LogLevel.DEBUG, "RefreshData WebPart");
             #endregion
             base.OnInit(e);
             InitializeControl();
             #region log
-            LogManagement.WriteLine("Exit WebPart Refresh Data function:OnInit", LogLevel.WebPart, "RefreshData WebPart");
+            LogManagement.WriteLine("Exit WebPart Refresh Data function:OnInit", LogLevel.DEBUG, "RefreshData WebPart");
             #endregion
         }
 
         protected void Page_Load(object sender, EventArgs e)
         {
             #region Log
-            LogManagement.WriteLine("Enter WebPart Refresh Data function:Page_Load", LogLevel.WebPart, "RefreshData WebPart");
+            LogManagement.WriteLine("Enter WebPart Refresh Data function:Page_Load", LogLevel.DEBUG, "RefreshData WebPart");
             #endregion
             try
             {
@@ -70,17 +70,17 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2016
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine("Page_Load() method threw the exception:" + ex.Message + ex.StackTrace, LogLevel.WebPart, "RefreshData WebPart");
+                LogManagement.WriteLine("Page_Load() method threw the exception:" + ex.Message + ex.StackTrace, LogLevel.DEBUG, "RefreshData WebPart");
             }
             #region Log
-            LogManagement.WriteLine("Exit WebPart Refresh Data function:Page_Load", LogLevel.WebPart, "RefreshData WebPart");
+            LogManagement.WriteLine("Exit WebPart Refresh Data function:Page_Load", LogLevel.DEBUG, "RefreshData WebPart");
             #endregion
         }
 
         protected void btnRefreshData_Click(object sender, EventArgs e)
         {
             #region Log
-            LogManagement.WriteLine("Enter WebPart Refresh Data function.", LogLevel.Info, "RefreshData WebPart");
+            LogManagement.WriteLine("Enter WebPart Refresh Data function.", LogLevel.INFO, "RefreshData WebPart");
             #endregion
             
             string eventTypeName = WebPartConstants.EventTypeName;
@@ -121,21 +121,21 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2016
             }
             catch (Exception exp)
             {
-                LogManagement.WriteLine(exp.Message, LogLevel.Severity, "RefreshData WebPart");
-                LogManagement.WriteLine(exp.StackTrace, LogLevel.Severity, "RefreshData WebPart");
+                LogManagement.WriteLine(exp.Message, LogLevel.ERROR, "RefreshData WebPart");
+                LogManagement.WriteLine(exp.StackTrace, LogLevel.ERROR, "RefreshData WebPart");
             }
             SPBasePermissions refreshDataPermission = SPBasePermissions.AddListItems |
                 SPBasePermissions.EditListItems |
                 SPBasePermissions.DeleteListItems;
             if (spList != null && !spList.DoesUserHavePermissions(refreshDataPermission))
             {
-                LogManagement.WriteLine(WebPartConstants.RefreshDataButtonToolTips, LogLevel.Severity, "RefreshData WebPart");
+                LogManagement.WriteLine(WebPartConstants.RefreshDataButtonToolTips, LogLevel.ERROR, "RefreshData WebPart");
                 return;
             }
             //batch delete the current list item data
             webPartService.BatchDeleteCurrentListItemData(spWeb, spList);
             #region Log
-            LogManagement.WriteLine("Begin to get JMS Configuration information.", LogLevel.Info, "RefreshData WebPart");
+            LogManagement.WriteLine("Begin to get JMS Configuration information.", LogLevel.INFO, "RefreshData WebPart");
             #endregion
             //send EMS message
             bool sendSuccess = false;
@@ -160,7 +160,7 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2016
                 IDictionary<string, object> customAttributes = new Dictionary<string, object>();
                 customAttributes.Add("NOTIFICATION_TYPE", "REFRESH_DATA");
                 #region Log
-                LogManagement.WriteLine("Begin to send HTTP information to notification activity.", LogLevel.Info, "RefreshData WebPart");
+                LogManagement.WriteLine("Begin to send HTTP information to notification activity.", LogLevel.INFO, "RefreshData WebPart");
                 #endregion
                 try
                 {
@@ -170,14 +170,14 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2016
                     {
                         sendSuccess = true;
                         #region Log
-                        LogManagement.WriteLine("Send Data from EMS server:" + emsMessage.ToString(), LogLevel.Info, "RefreshData WebPart");
+                        LogManagement.WriteLine("Send Data from EMS server:" + emsMessage.ToString(), LogLevel.INFO, "RefreshData WebPart");
                         #endregion
                     }
                 }
                 catch (Exception emsEx)
                 {
-                    LogManagement.WriteLine(emsEx.Message, LogLevel.Severity, "RefreshData WebPart");
-                    LogManagement.WriteLine("EMS Exception:" + emsEx.StackTrace, LogLevel.Severity, "RefreshData WebPart");
+                    LogManagement.WriteLine(emsEx.Message, LogLevel.ERROR, "RefreshData WebPart");
+                    LogManagement.WriteLine("EMS Exception:" + emsEx.StackTrace, LogLevel.ERROR, "RefreshData WebPart");
                 }
                 List<string> usedServerUrlList = new List<string>();
                 foreach (HttpConfig httpConfig in HttpDestinationConfigDetail)
@@ -194,15 +194,15 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2016
             catch (Exception ex)
             {
                 
-                LogManagement.WriteLine(ex.Message, LogLevel.Severity, "RefreshData WebPart");
-                LogManagement.WriteLine("EMS Exception:" + ex.StackTrace, LogLevel.Severity, "RefreshData WebPart");
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "RefreshData WebPart");
+                LogManagement.WriteLine("EMS Exception:" + ex.StackTrace, LogLevel.ERROR, "RefreshData WebPart");
                 sendSuccess = false;
             }
             
             if (sendSuccess == true)
             {
                 #region Log
-                LogManagement.WriteLine("Send data to EMS successfully", LogLevel.Info, "RefreshData WebPart");
+                LogManagement.WriteLine("Send data to EMS successfully", LogLevel.INFO, "RefreshData WebPart");
                 #endregion
             }
 

@@ -17,7 +17,7 @@ namespace Tibco.SharePointBW.Webparts
         public bool BatchDeleteCurrentListItemData(SPWeb myweb, SPList currentList)
         {
             #region log
-            LogManagement.WriteLine("Enter WebPart Refresh Data function:BatchDeleteCurrentListItemData", LogLevel.Info, "RefreshData WebPart");
+            LogManagement.WriteLine("Enter WebPart Refresh Data function:BatchDeleteCurrentListItemData", LogLevel.INFO, "RefreshData WebPart");
             #endregion
             bool originalSiteUnsafeUpdates = myweb.Site.AllowUnsafeUpdates;
             bool originalWebUnsafeUpdates = myweb.AllowUnsafeUpdates;
@@ -41,7 +41,7 @@ namespace Tibco.SharePointBW.Webparts
                 if (isDocLibraryFlag)
                 {
                     #region log
-                    LogManagement.WriteLine("The current List is document library", LogLevel.Info, "RefreshData WebPart");
+                    LogManagement.WriteLine("The current List is document library", LogLevel.INFO, "RefreshData WebPart");
                     #endregion
                 }
 
@@ -79,7 +79,7 @@ namespace Tibco.SharePointBW.Webparts
 
                 strBuilder.Append("</Batch>");
                 #region log
-                LogManagement.WriteLine("RefreshData Batch Delete:" + strBuilder.ToString(), LogLevel.WebPart, "RefreshData WebPart");
+                LogManagement.WriteLine("RefreshData Batch Delete:" + strBuilder.ToString(), LogLevel.DEBUG, "RefreshData WebPart");
                 #endregion
                 try
                 {
@@ -88,8 +88,8 @@ namespace Tibco.SharePointBW.Webparts
                 catch (Exception spe)
                 {
                     #region Log
-                    LogManagement.WriteLine(spe.Message, LogLevel.Severity, "RefreshData WebPart");
-                    LogManagement.WriteLine(spe.StackTrace, LogLevel.Severity, "RefreshData WebPart");
+                    LogManagement.WriteLine(spe.Message, LogLevel.ERROR, "RefreshData WebPart");
+                    LogManagement.WriteLine(spe.StackTrace, LogLevel.ERROR, "RefreshData WebPart");
                     #endregion
                     hasResult = false;
                 }
@@ -97,8 +97,8 @@ namespace Tibco.SharePointBW.Webparts
             catch (Exception exp)
             {
                 #region Log
-                LogManagement.WriteLine(exp.Message, LogLevel.Severity, "RefreshData WebPart");
-                LogManagement.WriteLine(exp.StackTrace, LogLevel.Severity, "RefreshData WebPart");
+                LogManagement.WriteLine(exp.Message, LogLevel.ERROR, "RefreshData WebPart");
+                LogManagement.WriteLine(exp.StackTrace, LogLevel.ERROR, "RefreshData WebPart");
                 #endregion
                 hasResult = false;
             }
@@ -109,7 +109,7 @@ namespace Tibco.SharePointBW.Webparts
             }
             #region log
             LogManagement.WriteLine("Exit WebPart Refresh Data function:BatchDeleteCurrentListItemData",
-            LogLevel.Info, "RefreshData WebPart");
+            LogLevel.INFO, "RefreshData WebPart");
             #endregion
             return hasResult;
         }
@@ -117,7 +117,7 @@ namespace Tibco.SharePointBW.Webparts
         public bool DeleteCurrentAllListData(SPWeb spWeb, Guid listGuid)
         {
             #region Log
-            LogManagement.WriteLine("Enter WebPart Refresh Data function:DeleteCurrentAllListData", LogLevel.Info, "RefreshData WebPart");
+            LogManagement.WriteLine("Enter WebPart Refresh Data function:DeleteCurrentAllListData", LogLevel.INFO, "RefreshData WebPart");
             #endregion
 
             bool result = true;
@@ -147,14 +147,14 @@ namespace Tibco.SharePointBW.Webparts
             catch (Exception exp)
             {
                 #region Log
-                LogManagement.WriteLine(exp.Message, LogLevel.Severity, "RefreshData WebPart");
-                LogManagement.WriteLine(exp.StackTrace, LogLevel.Severity, "RefreshData WebPart");
+                LogManagement.WriteLine(exp.Message, LogLevel.ERROR, "RefreshData WebPart");
+                LogManagement.WriteLine(exp.StackTrace, LogLevel.ERROR, "RefreshData WebPart");
                 #endregion
                 result = false;
             }
 
             #region Log
-            LogManagement.WriteLine("Exit WebPart Refresh Data function:DeleteCurrentAllListData", LogLevel.Info, "RefreshData WebPart");
+            LogManagement.WriteLine("Exit WebPart Refresh Data function:DeleteCurrentAllListData", LogLevel.INFO, "RefreshData WebPart");
             #endregion
 
             return result;
@@ -171,7 +171,7 @@ namespace Tibco.SharePointBW.Webparts
                     string EMSServerConfigDetail = (string)rootWeb.AllProperties[EMSConfig.EMS_CONFIG_KEY];
                     #region Log
                     LogManagement.WriteLine("The EMS Configuration information on Refresh Data WebPart was found.",
-                        LogLevel.Info, "RefreshData WebPart");
+                        LogLevel.INFO, "RefreshData WebPart");
                     #endregion
                     res = EMSConfig.RestoreEMSConfigByXML(EMSServerConfigDetail, EMSServerConfigManagement.GlobalSecurityKey);
 
@@ -179,7 +179,7 @@ namespace Tibco.SharePointBW.Webparts
                 if (res == null)
                 {
                     LogManagement.WriteLine("The EMS Configuration can't be empty for Refresh Data!",
-                        LogLevel.Severity, "RefreshData WebPart");
+                        LogLevel.ERROR, "RefreshData WebPart");
                     throw new Exception("The EMS Configuration can't be empty for Refresh Data!");
                 }
                 string destinationName = null;
@@ -201,7 +201,7 @@ namespace Tibco.SharePointBW.Webparts
                 {
                     #region Log
                     LogManagement.WriteLine("The destination name can't be empty  for Refresh Data!",
-                        LogLevel.Severity, "RefreshData WebPart");
+                        LogLevel.ERROR, "RefreshData WebPart");
                     #endregion
                     return null;
 
@@ -210,8 +210,8 @@ namespace Tibco.SharePointBW.Webparts
             catch (Exception exp)
             {
                 #region Log
-                LogManagement.WriteLine(exp.Message, LogLevel.Severity, "RefreshData WebPart");
-                LogManagement.WriteLine(exp.StackTrace, LogLevel.Severity, "RefreshData WebPart");
+                LogManagement.WriteLine(exp.Message, LogLevel.ERROR, "RefreshData WebPart");
+                LogManagement.WriteLine(exp.StackTrace, LogLevel.ERROR, "RefreshData WebPart");
                 #endregion
             }
             return res;
@@ -239,7 +239,7 @@ namespace Tibco.SharePointBW.Webparts
 
                         #region Log
                         LogManagement.WriteLine("The HTTP Configuration information on Refresh Data WebPart was found: " + i,
-                        LogLevel.Info, "RefreshData WebPart");
+                        LogLevel.INFO, "RefreshData WebPart");
                         #endregion
                         res.Add(HttpConfig.RestoreHttpConfigByXML(result, EMSServerConfigManagement.GlobalSecurityKey));
                     }
@@ -249,7 +249,7 @@ namespace Tibco.SharePointBW.Webparts
                 if (res == null)
                 {
                     LogManagement.WriteLine("The EMS Configuration can't be empty for Refresh Data!",
-                        LogLevel.Severity, "RefreshData WebPart");
+                        LogLevel.ERROR, "RefreshData WebPart");
                     throw new Exception("The EMS Configuration can't be empty for Refresh Data!");
                 }
 
@@ -257,8 +257,8 @@ namespace Tibco.SharePointBW.Webparts
             catch (Exception exp)
             {
                 #region Log
-                LogManagement.WriteLine(exp.Message, LogLevel.Severity, "RefreshData WebPart");
-                LogManagement.WriteLine(exp.StackTrace, LogLevel.Severity, "RefreshData WebPart");
+                LogManagement.WriteLine(exp.Message, LogLevel.ERROR, "RefreshData WebPart");
+                LogManagement.WriteLine(exp.StackTrace, LogLevel.ERROR, "RefreshData WebPart");
                 #endregion
             }
             return res;

@@ -14,12 +14,12 @@ namespace Tibco.SharePointBW.Tests
         [Fact]
         public void WriteLine_makes_the_ini_with_INFO_and_writes_lines_at_or_above_its_level()
         {
-            Assert.True(LogManagement.WriteLine("configuration stored", LogLevel.Info, TibcoAppName.WCF));
+            Assert.True(LogManagement.WriteLine("configuration stored", LogLevel.INFO, TibcoAppName.WCF));
             string level = File.ReadAllLines(IniFile).Single(l => l.StartsWith("LogLevel=")).Substring(9);
             Assert.Equal(LogLevel.INFO, (LogLevel)Enum.Parse(typeof(LogLevel), level, true));
 
-            Assert.False(LogManagement.WriteLine("entering a method", LogLevel.Verbose, TibcoAppName.WCF));
-            Assert.True(LogManagement.WriteLine("connection refused", LogLevel.Exception, TibcoAppName.EVENT_HNADLER));
+            Assert.False(LogManagement.WriteLine("entering a method", LogLevel.DEBUG, TibcoAppName.WCF));
+            Assert.True(LogManagement.WriteLine("connection refused", LogLevel.ERROR, TibcoAppName.EVENT_HANDLER));
 
             string log = File.ReadAllText(Directory.GetFiles(LogManagement.m_Path, "*.log").Single());
             Assert.Contains("[" + LogLevel.INFO + "] TIBCO Custom WCF: configuration stored", log);
@@ -33,13 +33,13 @@ namespace Tibco.SharePointBW.Tests
             Directory.CreateDirectory(LogManagement.m_Path);
             File.WriteAllText(IniFile, "[Tibco.SharePoint2010.Log.Config]\nLogLevel=ERROR\n");
 
-            Assert.False(LogManagement.WriteLine("a warning", LogLevel.WARN, TibcoAppName.WCF));
-            Assert.True(LogManagement.WriteLine("an error", LogLevel.Severity, TibcoAppName.WCF));
+            Assert.False(LogManagement.WriteLine("a warning", LogLevel.WARNING, TibcoAppName.WCF));
+            Assert.True(LogManagement.WriteLine("an error", LogLevel.ERROR, TibcoAppName.WCF));
 
             // an INI that can't be made gives no level: the line is lost, without an exception
             File.WriteAllText(Path.Combine(Folder, "file"), "");
             LogManagement.m_Path = Path.Combine(Folder, "file", "log");
-            Assert.False(LogManagement.WriteLine("an error", LogLevel.Severity, TibcoAppName.WCF));
+            Assert.False(LogManagement.WriteLine("an error", LogLevel.ERROR, TibcoAppName.WCF));
         }
 
         [Fact]

@@ -191,7 +191,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     }
                     catch (Exception e)
                     {
-                        LogManagement.WriteLine(e.StackTrace, LogLevel.Error, "TIBCO Custom WCF");
+                        LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                     }
 
                 }
@@ -199,7 +199,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception e) 
             {
-                LogManagement.WriteLine(e.StackTrace, LogLevel.Error, "TIBCO Custom WCF");
+                LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
             }
 
             return jmsConfig;

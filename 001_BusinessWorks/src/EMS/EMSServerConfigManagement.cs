@@ -81,8 +81,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex.Message);
             }
         }
@@ -154,8 +154,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex.Message);
             }
         }
@@ -191,8 +191,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex1)
             {
-                LogManagement.WriteLine(irecex1.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex1.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex1.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex1.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex1.Message);
             }
             return emsConfigValue;
@@ -236,8 +236,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception iecAd)
             {
-                LogManagement.WriteLine(iecAd.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(iecAd.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(iecAd.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(iecAd.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(iecAd.Message);
             }
             return everyWeb;
@@ -277,8 +277,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception iecAd)
             {
-                LogManagement.WriteLine(iecAd.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(iecAd.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(iecAd.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(iecAd.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(iecAd.Message);
             }
             return everyList;
@@ -326,8 +326,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex.Message);
             }
         }
@@ -366,9 +366,9 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex.Message);
             }
         }
@@ -412,8 +412,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex1)
             {
-                LogManagement.WriteLine(irecex1.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex1.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex1.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex1.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex1.Message);
             }
             return emsConfigValue;
@@ -462,8 +462,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex.Message);
             }
         }
@@ -511,9 +511,9 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex.Message);
             }
         }
@@ -566,8 +566,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex1)
             {
-                LogManagement.WriteLine(irecex1.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex1.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex1.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex1.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex1.Message);
             }
             return emsConfigValue;
@@ -606,7 +606,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     {
                         if (destinationName == null)
                         {
-                            LogManagement.WriteLine("The destination name can't be empty!", LogLevel.Exception, LOG_MODEL_NAME);
+                            LogManagement.WriteLine("The destination name can't be empty!", LogLevel.ERROR, LOG_MODEL_NAME);
                             throw new Exception("The destination name can't be empty!");
                         }
 
@@ -644,9 +644,9 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex.Message);
             }
         }
@@ -679,9 +679,9 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex.Message);
             }
         }
@@ -739,9 +739,9 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex.Message);
             }
         }
@@ -818,9 +818,9 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex.Message);
             }
         }
@@ -854,9 +854,9 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex.Message);
             }
         }
@@ -908,9 +908,9 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex.Message);
             }
             return destinationName;
@@ -978,9 +978,9 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex.Message);
             }
             return destinationConfig;
@@ -1042,9 +1042,9 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex.Message);
             }
             return lsDestinationName;
@@ -1126,9 +1126,9 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception irecex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.Exception, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.Exception, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
                 throw new Exception(irecex.Message);
             }
             return lsDestinationName;

@@ -5,7 +5,6 @@ using Microsoft.SharePoint.Client.Services;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Channels;
 using TIBCO.EMS;
-using CategoryLog = Tibco.SharePointBW.Common.LogCategory;
 
 using Tibco.SharePointBW.Common;
 

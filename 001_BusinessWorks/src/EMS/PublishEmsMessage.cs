@@ -20,20 +20,20 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
         /// <returns>Return the TopicConnectionFactory object.</returns>
         public override TopicConnectionFactory GetJMSTopicConnectionFactory(EMSConfig emsConfig)
         {
-            LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSTopicConnectionFactory method.", LogLevel.Information, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSTopicConnectionFactory method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
             TopicConnectionFactory tcf = null;
 
             SPSecurity.RunWithElevatedPrivileges(delegate()
             {
                 if (emsConfig != null && emsConfig.UsedSSL)
                 {
-                    LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSTopicConnectionFactory: it used SSL.", LogLevel.Information, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSTopicConnectionFactory: it used SSL.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
                     UseJmsSSL(emsConfig);
                 }
                 tcf = new TopicConnectionFactory(emsConfig.ProviderURL);
 
             });
-            LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSTopicConnectionFactory method.", LogLevel.Information, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSTopicConnectionFactory method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
             return tcf;
         }
         
@@ -44,21 +44,21 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
         /// <returns>Return the QueueConnectionFactory object.</returns>
         public override QueueConnectionFactory GetJMSQueueConnectionFactory(EMSConfig emsConfig)
         {
-            LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSQueueConnectionFactory method.", LogLevel.Information, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSQueueConnectionFactory method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
             QueueConnectionFactory factory = null;
 
             SPSecurity.RunWithElevatedPrivileges(delegate()
             {
                 if (emsConfig != null && emsConfig.UsedSSL)
                 {
-                    LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSQueueConnectionFactory: it used SSL.", LogLevel.Information, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSQueueConnectionFactory: it used SSL.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
                     UseJmsSSL(emsConfig);
                 }
                 factory = new QueueConnectionFactory(emsConfig.ProviderURL);
 
             });
 
-            LogManagement.WriteLine("Exit PublishEmsMessage-->GetJMSQueueConnectionFactory method.", LogLevel.Information, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Exit PublishEmsMessage-->GetJMSQueueConnectionFactory method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
             return factory;
         }
         
@@ -70,7 +70,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
         /// <param name="properties">The Custom Properties.</param>
         public override void PublishTopicMessage(EMSConfig emsConfig, string msg, IDictionary<String, Object> properties)
         {
-            LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage method.", LogLevel.Information, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
             SPSecurity.RunWithElevatedPrivileges(delegate()
             {
                 TopicConnectionFactory tcf = null;
@@ -78,9 +78,9 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 TopicSession session = null;
                 try
                 {
-                    LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:Provider URL:" + emsConfig.ProviderURL, LogLevel.Information, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
-                    LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:Destination name:" + emsConfig.DestinationName, LogLevel.Information, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
-                    LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:EMS user name:" + emsConfig.EMSUserName, LogLevel.Information, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:Provider URL:" + emsConfig.ProviderURL, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:Destination name:" + emsConfig.DestinationName, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:EMS user name:" + emsConfig.EMSUserName, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
                     tcf = GetJMSTopicConnectionFactory(emsConfig);
 
                     string userName = emsConfig.EMSUserName;
@@ -102,7 +102,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                         }
                         catch (Exception ex)
                         {
-                            LogManagement.WriteLine("Set the Client ID to the TopicConnection for Non-JNDI connection and it throws exception:" + ex.Message, LogLevel.Error, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                            LogManagement.WriteLine("Set the Client ID to the TopicConnection for Non-JNDI connection and it throws exception:" + ex.Message, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
                         }
                     }
 
@@ -117,8 +117,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 }
                 catch (Exception ex)
                 {
-                    LogManagement.WriteLine("Publish Non-JNDI Topic Message happended error:" + ex.Message, LogLevel.Error, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
-                    LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Publish Non-JNDI Topic Message happended error:" + ex.Message, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
                     throw new Exception(ex.Message);
                 }
                 finally
@@ -134,7 +134,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 }
             });
 
-            LogManagement.WriteLine("Exit PublishEmsMessage-->publishTopicMessage method.", LogLevel.Information, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Exit PublishEmsMessage-->publishTopicMessage method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
 
         }
         
@@ -146,7 +146,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
         /// <param name="properties">The Custom Properties.</param>
         public override void SendQueueMessage(EMSConfig emsConfig, string msg, IDictionary<String, Object> properties)
         {
-            LogManagement.WriteLine("Enter PublishEmsMessage-->SendQueueMessage method.", LogLevel.Information, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Enter PublishEmsMessage-->SendQueueMessage method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
             SPSecurity.RunWithElevatedPrivileges(delegate()
             {
                 QueueConnection conn = null;
@@ -154,9 +154,9 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 try
                 {
                     QueueConnectionFactory queueFactory = null;
-                    LogManagement.WriteLine("Enter publishQueueMessage-->SendQueueMessage:Provider URL:" + emsConfig.ProviderURL, LogLevel.Information, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
-                    LogManagement.WriteLine("Enter publishQueueMessage-->SendQueueMessage:Destination name:" + emsConfig.DestinationName, LogLevel.Information, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
-                    LogManagement.WriteLine("Enter publishQueueMessage-->SendQueueMessage:EMS user name:" + emsConfig.EMSUserName, LogLevel.Information, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Enter publishQueueMessage-->SendQueueMessage:Provider URL:" + emsConfig.ProviderURL, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Enter publishQueueMessage-->SendQueueMessage:Destination name:" + emsConfig.DestinationName, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Enter publishQueueMessage-->SendQueueMessage:EMS user name:" + emsConfig.EMSUserName, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
                     queueFactory = GetJMSQueueConnectionFactory(emsConfig);
 
                     string userName = emsConfig.EMSUserName;
@@ -180,7 +180,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                         }
                         catch (Exception ex)
                         {
-                            LogManagement.WriteLine("Set the Client ID to the QueueConnection for Non-JNDI connection and it throws exception:" + ex.Message, LogLevel.Error, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                            LogManagement.WriteLine("Set the Client ID to the QueueConnection for Non-JNDI connection and it throws exception:" + ex.Message, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
                         }
                     }
 
@@ -196,8 +196,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 }
                 catch (Exception ex)
                 {
-                    LogManagement.WriteLine("Publish Non-JNDI Queue Message happended error:" + ex.Message, LogLevel.Error, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
-                    LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Publish Non-JNDI Queue Message happended error:" + ex.Message, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
                     throw new Exception(ex.Message);
                 }
                 finally
@@ -212,7 +212,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     }
                 }
             });
-            LogManagement.WriteLine("Exit PublishEmsMessage-->SendQueueMessage method.", LogLevel.Information, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Exit PublishEmsMessage-->SendQueueMessage method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
         }
 
         /// <summary>
@@ -221,7 +221,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
         /// <param name="emsConfig">The EMSConfig object.</param>
         private void UseJmsSSL(EMSConfig emsConfig)
         {
-            LogManagement.WriteLine("Enter UseJmsSSL method", LogLevel.Verbose, WCFConstants.WCFCUSTOMWFSERVICENAME);
+            LogManagement.WriteLine("Enter UseJmsSSL method", LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME);
 
             Boolean authOnly = false;
             List<string> trustedCertificates = this.GetSSLTrustFileList(emsConfig.SSLCertsPath); ;
@@ -248,7 +248,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 {
                     if (client_password == null)
                     {
-                        LogManagement.WriteLine("Must specify -ssl_password if identity is set", LogLevel.Error, "JMS Management Tool");
+                        LogManagement.WriteLine("Must specify -ssl_password if identity is set", LogLevel.ERROR, "JMS Management Tool");
                     }
                     ssli.SetSSLClientIdentity(client_identity);
                     ssli.SetSSLPassword(client_password.ToCharArray());
@@ -272,17 +272,17 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception e)
             {
-                LogManagement.WriteLine(e.Message, LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(e.Message, LogLevel.ERROR, "JMS Management Tool");
                 if (e is EMSException)
                 {
                     EMSException e1 = (EMSException)e;
                     if (e1.LinkedException != null)
                     {
-                        LogManagement.WriteLine("Linked Exception:" + e1.LinkedException.StackTrace, LogLevel.Error, "JMS Management Tool");
+                        LogManagement.WriteLine("Linked Exception:" + e1.LinkedException.StackTrace, LogLevel.ERROR, "JMS Management Tool");
                     }
                 }
             }
-            LogManagement.WriteLine("Exit UseJmsSSL method", LogLevel.Verbose, WCFConstants.WCFCUSTOMWFSERVICENAME);
+            LogManagement.WriteLine("Exit UseJmsSSL method", LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME);
         }
     }
 }

@@ -12,14 +12,14 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
     {
         public override TopicConnectionFactory GetJMSTopicConnectionFactory(EMSConfig emsConfig)
         {
-            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->GetJMSTopicConnectionFactory:EMS user name:" + emsConfig.EMSUserName, LogLevel.Info, "TIBCO Custom WCF");
+            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->GetJMSTopicConnectionFactory:EMS user name:" + emsConfig.EMSUserName, LogLevel.INFO, "TIBCO Custom WCF");
 
             TopicConnectionFactory topicFactory = null;
             SPSecurity.RunWithElevatedPrivileges(delegate ()
             {
                 if (emsConfig == null)
                 {
-                    LogManagement.WriteLine("The EMSConfig can't be null.", LogLevel.Error, "TIBCO Custom WCF");
+                    LogManagement.WriteLine("The EMSConfig can't be null.", LogLevel.ERROR, "TIBCO Custom WCF");
                     return;
                 }
                 LookupContext lc = null;
@@ -29,8 +29,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 }
                 catch (Exception e)
                 {
-                    LogManagement.WriteLine("Creating JNDI Lookup Context throws exception:" + e.Message, LogLevel.Error, "TIBCO Custom WCF");
-                    LogManagement.WriteLine(e.StackTrace, LogLevel.Error, "TIBCO Custom WCF");
+                    LogManagement.WriteLine("Creating JNDI Lookup Context throws exception:" + e.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                    LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                     throw new Exception(e.Message);
                 }
 
@@ -40,9 +40,9 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 }
                 catch (Exception e)
                 {
-                    LogManagement.WriteLine("**EMSException occurred while looking up JNDI Topic Connection factory", LogLevel.Error, "TIBCO Custom WCF");
-                    LogManagement.WriteLine("Look up JNDI Topic Connection Factory throws excpetion:" + e.Message, LogLevel.Error, "TIBCO Custom WCF");
-                    LogManagement.WriteLine("The stack trace is as below:" + e.StackTrace, LogLevel.Error, "TIBCO Custom WCF");
+                    LogManagement.WriteLine("**EMSException occurred while looking up JNDI Topic Connection factory", LogLevel.ERROR, "TIBCO Custom WCF");
+                    LogManagement.WriteLine("Look up JNDI Topic Connection Factory throws excpetion:" + e.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                    LogManagement.WriteLine("The stack trace is as below:" + e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                     throw new Exception(e.Message);
                 }
 
@@ -50,32 +50,32 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 {
                     try
                     {
-                        LogManagement.WriteLine("Try to set identity password for Jndi connection factory.", LogLevel.Debug, "TIBCO Custom WCF");
+                        LogManagement.WriteLine("Try to set identity password for Jndi connection factory.", LogLevel.DEBUG, "TIBCO Custom WCF");
                         EMSSSLFileStoreInfo emsSSLFileStoreInfo = (EMSSSLFileStoreInfo)topicFactory.GetCertificateStore();
                         SetSSLParameter4SSLFactory(emsConfig, emsSSLFileStoreInfo);
                     }
                     catch (Exception e)
                     {
-                        LogManagement.WriteLine("Exception was thrown when set identity password for Jndi connection factory" + e.StackTrace, LogLevel.Error, "TIBCO Custom WCF");
+                        LogManagement.WriteLine("Exception was thrown when set identity password for Jndi connection factory" + e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                         throw new Exception(e.Message);
                     }
                 }
             });
 
-            LogManagement.WriteLine("Exit PublishJNDIEMSMessage-->GetJMSTopicConnectionFactory:EMS user name:" + emsConfig.EMSUserName, LogLevel.Info, "TIBCO Custom WCF");
+            LogManagement.WriteLine("Exit PublishJNDIEMSMessage-->GetJMSTopicConnectionFactory:EMS user name:" + emsConfig.EMSUserName, LogLevel.INFO, "TIBCO Custom WCF");
             return topicFactory;
         }
 
         public override QueueConnectionFactory GetJMSQueueConnectionFactory(EMSConfig emsConfig)
         {
-            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->GetJMSQueueConnectionFactory method.", LogLevel.Info, "TIBCO Custom WCF");
+            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->GetJMSQueueConnectionFactory method.", LogLevel.INFO, "TIBCO Custom WCF");
 
             QueueConnectionFactory queueFactory = null;
             SPSecurity.RunWithElevatedPrivileges(delegate ()
             {
                 if (emsConfig == null)
                 {
-                    LogManagement.WriteLine("The EMSConfig can't be null.", LogLevel.Error, "TIBCO Custom WCF");
+                    LogManagement.WriteLine("The EMSConfig can't be null.", LogLevel.ERROR, "TIBCO Custom WCF");
                     return;
                 }
                 LookupContext lc = null;
@@ -85,8 +85,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 }
                 catch (Exception e)
                 {
-                    LogManagement.WriteLine("Creating JNDI Lookup Context throws exception:" + e.Message, LogLevel.Error, "TIBCO Custom WCF");
-                    LogManagement.WriteLine(e.StackTrace, LogLevel.Error, "TIBCO Custom WCF");
+                    LogManagement.WriteLine("Creating JNDI Lookup Context throws exception:" + e.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                    LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                     throw new Exception(e.Message);
                 }
 
@@ -96,9 +96,9 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 }
                 catch (Exception e)
                 {
-                    LogManagement.WriteLine("**EMSException occurred while looking up JNDI Queue Connection factory", LogLevel.Error, "TIBCO Custom WCF");
-                    LogManagement.WriteLine("Look up JNDI Queue Connection Factory throws excpetion:" + e.Message, LogLevel.Error, "TIBCO Custom WCF");
-                    LogManagement.WriteLine("The stack trace is as below:" + e.StackTrace, LogLevel.Error, "TIBCO Custom WCF");
+                    LogManagement.WriteLine("**EMSException occurred while looking up JNDI Queue Connection factory", LogLevel.ERROR, "TIBCO Custom WCF");
+                    LogManagement.WriteLine("Look up JNDI Queue Connection Factory throws excpetion:" + e.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                    LogManagement.WriteLine("The stack trace is as below:" + e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                     throw new Exception(e.Message);
                 }
 
@@ -106,19 +106,19 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 {
                     try
                     {
-                        LogManagement.WriteLine("Try to set identity password for Jndi connection factory.", LogLevel.Debug, "TIBCO Custom WCF");
+                        LogManagement.WriteLine("Try to set identity password for Jndi connection factory.", LogLevel.DEBUG, "TIBCO Custom WCF");
                         EMSSSLFileStoreInfo emsSSLFileStoreInfo = (EMSSSLFileStoreInfo)queueFactory.GetCertificateStore();
                         SetSSLParameter4SSLFactory(emsConfig, emsSSLFileStoreInfo);
                     }
                     catch (Exception e)
                     {
-                        LogManagement.WriteLine("Exception was thrown when set identity password for Jndi connection factory" + e.StackTrace, LogLevel.Error, "TIBCO Custom WCF");
+                        LogManagement.WriteLine("Exception was thrown when set identity password for Jndi connection factory" + e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                         throw new Exception(e.Message);
                     }
                 }
             });
 
-            LogManagement.WriteLine("Exit PublishJNDIEMSMessage-->GetJMSQueueConnectionFactory method.", LogLevel.Info, "TIBCO Custom WCF");
+            LogManagement.WriteLine("Exit PublishJNDIEMSMessage-->GetJMSQueueConnectionFactory method.", LogLevel.INFO, "TIBCO Custom WCF");
             return queueFactory;
         }
 
@@ -139,7 +139,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             //SSL setting start
             if (emsConfig.UsedSSL)
             {
-                LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->publishTopicMessage: it use SSL.", LogLevel.Info, "TIBCO Custom WCF");
+                LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->publishTopicMessage: it use SSL.", LogLevel.INFO, "TIBCO Custom WCF");
 
                 EMSSSLFileStoreInfo emsSSLFileStoreInfo = new EMSSSLFileStoreInfo();
                 List<string> sslTrustList = GetSSLTrustFileList(emsConfig.SSLCertsPath);
@@ -206,10 +206,10 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
 
         public override void PublishTopicMessage(EMSConfig emsConfig, String msg, IDictionary<string, object> properties)
         {
-            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->publishTopicMessage method.", LogLevel.Info, "TIBCO Custom WCF");
-            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->publishTopicMessage:Provider URL:" + emsConfig.ProviderURL, LogLevel.Info, "TIBCO Custom WCF");
-            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->publishTopicMessage:Destination name:" + emsConfig.DestinationName, LogLevel.Info, "TIBCO Custom WCF");
-            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->publishTopicMessage:EMS user name:" + emsConfig.EMSUserName, LogLevel.Info, "TIBCO Custom WCF");
+            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->publishTopicMessage method.", LogLevel.INFO, "TIBCO Custom WCF");
+            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->publishTopicMessage:Provider URL:" + emsConfig.ProviderURL, LogLevel.INFO, "TIBCO Custom WCF");
+            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->publishTopicMessage:Destination name:" + emsConfig.DestinationName, LogLevel.INFO, "TIBCO Custom WCF");
+            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->publishTopicMessage:EMS user name:" + emsConfig.EMSUserName, LogLevel.INFO, "TIBCO Custom WCF");
 
             SPSecurity.RunWithElevatedPrivileges(delegate ()
             {
@@ -239,7 +239,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                         }
                         catch (Exception e)
                         {
-                            LogManagement.WriteLine("Set the Client ID to the TopicConnection for JNDI connection and it throws exception:" + e.Message, LogLevel.Error, "TIBCO Custom WCF");
+                            LogManagement.WriteLine("Set the Client ID to the TopicConnection for JNDI connection and it throws exception:" + e.Message, LogLevel.ERROR, "TIBCO Custom WCF");
                         }
                     }
 
@@ -251,8 +251,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     }
                     catch (Exception e)
                     {
-                        LogManagement.WriteLine("Creating JNDI Lookup Context throws exception:" + e.Message, LogLevel.Error, "TIBCO Custom WCF");
-                        LogManagement.WriteLine(e.StackTrace, LogLevel.Error, "TIBCO Custom WCF");
+                        LogManagement.WriteLine("Creating JNDI Lookup Context throws exception:" + e.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                        LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                         throw new Exception(e.Message);
                     }
 
@@ -261,26 +261,26 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     try
                     {
                         topic = (Topic)lc.Lookup(emsConfig.DestinationName);
-                        LogManagement.WriteLine("OK - successfully did lookup topic:" + emsConfig.DestinationName + "'", LogLevel.Info, "TIBCO Custom WCF");
+                        LogManagement.WriteLine("OK - successfully did lookup topic:" + emsConfig.DestinationName + "'", LogLevel.INFO, "TIBCO Custom WCF");
                     }
                     catch (NamingException)
                     {
-                        LogManagement.WriteLine("The program can't get the static topic: '" + emsConfig.DestinationName + "' from the JMS server.", LogLevel.Warning, "TIBCO Custom WCF");
-                        LogManagement.WriteLine("Please double confirm whether the static topic:'" + emsConfig.DestinationName + "' was created in the JMS server.", LogLevel.Warning, "TIBCO Custom WCF");
+                        LogManagement.WriteLine("The program can't get the static topic: '" + emsConfig.DestinationName + "' from the JMS server.", LogLevel.WARNING, "TIBCO Custom WCF");
+                        LogManagement.WriteLine("Please double confirm whether the static topic:'" + emsConfig.DestinationName + "' was created in the JMS server.", LogLevel.WARNING, "TIBCO Custom WCF");
                     }
 
                     if (topic == null)
                     {
                         try
                         {
-                            LogManagement.WriteLine("The static topic name:'" + emsConfig.DestinationName + "' can't be found in the JMS server, so the program will create a dynamic topic:" + emsConfig.DestinationName, LogLevel.Info, "TIBCO Custom WCF");
+                            LogManagement.WriteLine("The static topic name:'" + emsConfig.DestinationName + "' can't be found in the JMS server, so the program will create a dynamic topic:" + emsConfig.DestinationName, LogLevel.INFO, "TIBCO Custom WCF");
                             topic = topicSession.CreateTopic(emsConfig.DestinationName);
 
                         }
                         catch (Exception e)
                         {
-                            LogManagement.WriteLine("Create dynamic topic throws exception:" + e.Message, LogLevel.Error, "TIBCO Custom WCF");
-                            LogManagement.WriteLine(e.StackTrace, LogLevel.Error, "TIBCO Custom WCF");
+                            LogManagement.WriteLine("Create dynamic topic throws exception:" + e.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                            LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                             throw new Exception(e.Message);
                         }
                     }
@@ -295,10 +295,10 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 catch (Exception e)
                 {
 
-                    LogManagement.WriteLine("**EMSException occurred while creating topic connection", LogLevel.Error, "TIBCO Custom WCF");
-                    LogManagement.WriteLine("  Most likely the server is not running, the exception trace follows:", LogLevel.Error, "TIBCO Custom WCF");
-                    LogManagement.WriteLine("Publish JNDI Topic Message happended error:" + e.Message, LogLevel.Error, "TIBCO Custom WCF");
-                    LogManagement.WriteLine(e.StackTrace, LogLevel.Error, "TIBCO Custom WCF");
+                    LogManagement.WriteLine("**EMSException occurred while creating topic connection", LogLevel.ERROR, "TIBCO Custom WCF");
+                    LogManagement.WriteLine("  Most likely the server is not running, the exception trace follows:", LogLevel.ERROR, "TIBCO Custom WCF");
+                    LogManagement.WriteLine("Publish JNDI Topic Message happended error:" + e.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                    LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                     throw new Exception(e.Message);
                 }
                 finally
@@ -313,15 +313,15 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     }
                 }
             });
-            LogManagement.WriteLine("Exit PublishJNDIEMSMessage-->publishTopicMessage method.", LogLevel.Info, "TIBCO Custom WCF");
+            LogManagement.WriteLine("Exit PublishJNDIEMSMessage-->publishTopicMessage method.", LogLevel.INFO, "TIBCO Custom WCF");
         }
 
         public override void SendQueueMessage(EMSConfig emsConfig, String msg, IDictionary<string, object> properties)
         {
-            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->SendQueueMessage method.", LogLevel.Info, "TIBCO Custom WCF");
-            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->SendQueueMessage:Provider URL:" + emsConfig.ProviderURL, LogLevel.Info, "TIBCO Custom WCF");
-            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->SendQueueMessage:Destination name:" + emsConfig.DestinationName, LogLevel.Info, "TIBCO Custom WCF");
-            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->SendQueueMessage:EMS user name:" + emsConfig.EMSUserName, LogLevel.Info, "TIBCO Custom WCF");
+            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->SendQueueMessage method.", LogLevel.INFO, "TIBCO Custom WCF");
+            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->SendQueueMessage:Provider URL:" + emsConfig.ProviderURL, LogLevel.INFO, "TIBCO Custom WCF");
+            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->SendQueueMessage:Destination name:" + emsConfig.DestinationName, LogLevel.INFO, "TIBCO Custom WCF");
+            LogManagement.WriteLine("Enter PublishJNDIEMSMessage-->SendQueueMessage:EMS user name:" + emsConfig.EMSUserName, LogLevel.INFO, "TIBCO Custom WCF");
 
             SPSecurity.RunWithElevatedPrivileges(delegate ()
             {
@@ -353,7 +353,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                         }
                         catch (Exception e)
                         {
-                            LogManagement.WriteLine("Set the Client ID to the QueueConnection for JNDI connection and it throws exception:" + e.Message, LogLevel.Error, "TIBCO Custom WCF");
+                            LogManagement.WriteLine("Set the Client ID to the QueueConnection for JNDI connection and it throws exception:" + e.Message, LogLevel.ERROR, "TIBCO Custom WCF");
                         }
                     }
 
@@ -367,8 +367,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     }
                     catch (Exception e)
                     {
-                        LogManagement.WriteLine("Creating JNDI Lookup Context throws exception:" + e.Message, LogLevel.Error, "TIBCO Custom WCF");
-                        LogManagement.WriteLine(e.StackTrace, LogLevel.Error, "TIBCO Custom WCF");
+                        LogManagement.WriteLine("Creating JNDI Lookup Context throws exception:" + e.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                        LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                         throw new Exception(e.Message);
                     }
 
@@ -376,26 +376,26 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     try
                     {
                         queue = (TIBCO.EMS.Queue)lc.Lookup(emsConfig.DestinationName);
-                        LogManagement.WriteLine("OK - successfully did lookup Queue" + emsConfig.DestinationName + "'", LogLevel.Info, "TIBCO Custom WCF");
+                        LogManagement.WriteLine("OK - successfully did lookup Queue" + emsConfig.DestinationName + "'", LogLevel.INFO, "TIBCO Custom WCF");
 
                     }
                     catch (NamingException)
                     {
-                        LogManagement.WriteLine("The program can't get the static Queue: '" + emsConfig.DestinationName + "' from the JMS server.", LogLevel.Warning, "TIBCO Custom WCF");
-                        LogManagement.WriteLine("Please double confirm whether the static Queue:'" + emsConfig.DestinationName + "' was created in the JMS server.", LogLevel.Warning, "TIBCO Custom WCF");
+                        LogManagement.WriteLine("The program can't get the static Queue: '" + emsConfig.DestinationName + "' from the JMS server.", LogLevel.WARNING, "TIBCO Custom WCF");
+                        LogManagement.WriteLine("Please double confirm whether the static Queue:'" + emsConfig.DestinationName + "' was created in the JMS server.", LogLevel.WARNING, "TIBCO Custom WCF");
                     }
 
                     if (queue == null)
                     {
                         try
                         {
-                            LogManagement.WriteLine("The static queue name:'" + emsConfig.DestinationName + "' can't be found in the JMS server, so the program will create a dynamic queue:" + emsConfig.DestinationName, LogLevel.Info, "TIBCO Custom WCF");
+                            LogManagement.WriteLine("The static queue name:'" + emsConfig.DestinationName + "' can't be found in the JMS server, so the program will create a dynamic queue:" + emsConfig.DestinationName, LogLevel.INFO, "TIBCO Custom WCF");
                             queue = queueSession.CreateQueue(emsConfig.DestinationName);
                         }
                         catch (Exception e)
                         {
-                            LogManagement.WriteLine("Create dynamic queue throws exception:" + e.Message, LogLevel.Error, "TIBCO Custom WCF");
-                            LogManagement.WriteLine(e.StackTrace, LogLevel.Error, "TIBCO Custom WCF");
+                            LogManagement.WriteLine("Create dynamic queue throws exception:" + e.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                            LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                             throw new Exception(e.Message);
                         }
                     }
@@ -409,10 +409,10 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 }
                 catch (Exception ex)
                 {
-                    LogManagement.WriteLine("**EMSException occurred while creating queue connection", LogLevel.Error, "TIBCO Custom WCF");
-                    LogManagement.WriteLine("  Most likely the server is not running, the exception trace follows:", LogLevel.Error, "TIBCO Custom WCF");
-                    LogManagement.WriteLine("Publish JNDI queue Message happended error:" + ex.Message, LogLevel.Error, "TIBCO Custom WCF");
-                    LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "TIBCO Custom WCF");
+                    LogManagement.WriteLine("**EMSException occurred while creating queue connection", LogLevel.ERROR, "TIBCO Custom WCF");
+                    LogManagement.WriteLine("  Most likely the server is not running, the exception trace follows:", LogLevel.ERROR, "TIBCO Custom WCF");
+                    LogManagement.WriteLine("Publish JNDI queue Message happended error:" + ex.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                    LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                     throw new Exception(ex.Message);
                 }
                 finally
@@ -429,7 +429,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
 
 
             });
-            LogManagement.WriteLine("Exit PublishJNDIEMSMessage-->SendQueueMessage method.", LogLevel.Info, "TIBCO Custom WCF");
+            LogManagement.WriteLine("Exit PublishJNDIEMSMessage-->SendQueueMessage method.", LogLevel.INFO, "TIBCO Custom WCF");
         }
     }
 }

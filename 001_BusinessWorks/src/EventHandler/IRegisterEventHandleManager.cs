@@ -5,7 +5,6 @@ using Microsoft.SharePoint;
 using Microsoft.SharePoint.Client.Services;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Channels;
-using CategoryLog = Tibco.SharePointBW.Common.LogCategory;
 using Tibco.SharePointBW.Common;
 using Tibco.SharePointBW.WCF.Custom.ListAccess;
 using Microsoft.SharePoint.Administration;

@@ -50,8 +50,8 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
                 throw new Exception(ex.Message);
             }
         }
@@ -103,8 +103,8 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
                 throw new Exception(ex.Message);
             }
 
@@ -141,8 +141,8 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
                 throw new Exception(ex.Message);
             }
             return emsConfigValue;
@@ -228,9 +228,9 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.Source, LogLevel.Error, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
                 throw new Exception(ex.Message);
             }
         }
@@ -278,9 +278,9 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.Source, LogLevel.Error, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
                 throw new Exception(ex.Message);
             }
         }
@@ -357,9 +357,9 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.Source, LogLevel.Error, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
                 throw new Exception(ex.Message);
             }
         }
@@ -391,8 +391,8 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
                 throw new Exception(ex.Message);
             }
             return spWeb;
@@ -423,8 +423,8 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
                 throw new Exception(ex.Message);
             }
             return spList;

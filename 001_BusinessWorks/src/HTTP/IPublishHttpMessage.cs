@@ -6,7 +6,6 @@ using System.ServiceModel.Activation;
 using System.ServiceModel.Channels;
 
 using Tibco.SharePointBW.Common;
-using CategoryLog = Tibco.SharePointBW.Common.LogCategory;
 
 namespace Tibco.SharePointBW.WCF.Custom.HTTP
 {

@@ -37,20 +37,20 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
                             }
                         }
                     }
-                    LogManagement.WriteLine("Publish HTTP Message happended error:", LogLevel.Error, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Publish HTTP Message happended error:", LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
                     if (attempt < maxAttempts)
                     {
                         if (httpConfig.RetriesInterval > 0)
                         {
-                            LogManagement.WriteLine(string.Format("Waiting for {0} millisecond", httpConfig.RetriesInterval), LogLevel.Error, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                            LogManagement.WriteLine(string.Format("Waiting for {0} millisecond", httpConfig.RetriesInterval), LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
                             Thread.Sleep(httpConfig.RetriesInterval);
                         }
-                        LogManagement.WriteLine(string.Format("Resend data to {0},retry {1} times......", url, attempt), LogLevel.Information, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                        LogManagement.WriteLine(string.Format("Resend data to {0},retry {1} times......", url, attempt), LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
                     }
                 }
                 catch (Exception e)
                 {
-                    LogManagement.WriteLine(string.Format("Exception was thrown when send data to listener server {0}.Exception:{1}", url, e.ToString()), LogLevel.Error, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine(string.Format("Exception was thrown when send data to listener server {0}.Exception:{1}", url, e.ToString()), LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
                 }
             }
             throw new Exception(string.Format("The data could not be sent to listener server {0} in {1} attempts.", url, maxAttempts));
@@ -72,7 +72,7 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             if (cfg.UseSsl)
             {
                 //Add an https (SSL) client cerificate to the request.
-                LogManagement.WriteLine(cfg.CertificateName, LogLevel.Information, "Test Delete");
+                LogManagement.WriteLine(cfg.CertificateName, LogLevel.INFO, "Test Delete");
                 X509Store store = new X509Store(StoreName.My, StoreLocation.LocalMachine);
                 store.Open(OpenFlags.OpenExistingOnly);
 
@@ -81,7 +81,7 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
 
                 if (certs.Count > 0)
                 {
-                    LogManagement.WriteLine(certs[0].SubjectName.ToString(), LogLevel.Information, "Certificate");
+                    LogManagement.WriteLine(certs[0].SubjectName.ToString(), LogLevel.INFO, "Certificate");
                     httpReq.ClientCertificates.Add(certs[0]);
                 }
             }

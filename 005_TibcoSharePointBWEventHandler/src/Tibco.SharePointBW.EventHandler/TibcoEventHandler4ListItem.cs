@@ -105,12 +105,12 @@ namespace Tibco.SharePointBW.EventHandler
                 if (rootWeb != null && rootWeb.AllProperties.ContainsKey(EMSConfig.EMS_CONFIG_KEY))
                 {
                     string emsConfigXml = (string)rootWeb.AllProperties[EMSConfig.EMS_CONFIG_KEY];
-                    LogManagement.WriteLine("The EMS Configuration information on root web:" + emsConfigXml, LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+                    LogManagement.WriteLine("The EMS Configuration information on root web:" + emsConfigXml, LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
                     config = EMSConfig.RestoreEMSConfigByXML(emsConfigXml, EMSServerConfigManagement.GlobalSecurityKey);
                 }
                 if (config == null)
                 {
-                    LogManagement.WriteLine("The EMS Configuration can't be empty for root web!", LogLevel.ERROR, LogManagement.EVENT_HANDLER_TITLE);
+                    LogManagement.WriteLine("The EMS Configuration can't be empty for root web!", LogLevel.ERROR, TibcoAppName.EVENT_HANDLER);
                     throw new Exception("The EMS Configuration can't be empty for root web!");
                 } 
                 else 
@@ -132,14 +132,14 @@ namespace Tibco.SharePointBW.EventHandler
                     // if the destination name is empty, then skip the execution
                     if (destName == null)
                     {
-                        LogManagement.WriteLine("The destination name can't be empty  for root web!", LogLevel.WARN, LogManagement.EVENT_HANDLER_TITLE);
+                        LogManagement.WriteLine("The destination name can't be empty  for root web!", LogLevel.WARNING, TibcoAppName.EVENT_HANDLER);
                         return null;
                     }
                 }
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.WARN, LogManagement.WEB_PART_TITLE);
+                LogManagement.WriteLine(ex.Message, LogLevel.WARNING, TibcoAppName.REFRESH_DATA_WEBPART);
             }
             return config;
         }
@@ -159,21 +159,21 @@ namespace Tibco.SharePointBW.EventHandler
                     {
                         Hashtable subsubProps = spList.RootFolder.Properties;
                         string httpConfigXml = subsubProps[HttpConfig.HTTP_CONFIG_KEY + "." + spList.Title + "." + Enum.GetName(eventtype.GetType(), eventtype) + i].ToString();
-                        LogManagement.WriteLine("The HTTP Configuration information on root web:" + httpConfigXml, LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+                        LogManagement.WriteLine("The HTTP Configuration information on root web:" + httpConfigXml, LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
                         configs.Add(HttpConfig.RestoreHttpConfigByXML(httpConfigXml, HttpConfigManagement.GlobalSecurityKey));
                     }
                     
                 }
                 if (configs == null)
                 {
-                    LogManagement.WriteLine("The HTTP Configuration can't be empty for root web!", LogLevel.ERROR, LogManagement.EVENT_HANDLER_TITLE);
+                    LogManagement.WriteLine("The HTTP Configuration can't be empty for root web!", LogLevel.ERROR, TibcoAppName.EVENT_HANDLER);
                     throw new Exception("The HTTP Configuration can't be empty for root web!");
                 }
                 
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.WARN, LogManagement.EVENT_HANDLER_TITLE);
+                LogManagement.WriteLine(ex.Message, LogLevel.WARNING, TibcoAppName.EVENT_HANDLER);
             }
             return configs;
         }
@@ -183,7 +183,7 @@ namespace Tibco.SharePointBW.EventHandler
         /// </summary>
         private void SendEventHandlerMessageToEMS(SPItemEventProperties properties, string op_code)
         {
-            LogManagement.WriteLine("Enter Item sendEventHandlerMessageToEMS method: The operation name:" + op_code, LogLevel.INFO, LogManagement.EVENT_HANDLER_TITLE);
+            LogManagement.WriteLine("Enter Item sendEventHandlerMessageToEMS method: The operation name:" + op_code, LogLevel.INFO, TibcoAppName.EVENT_HANDLER);
             try
             {
                 EMSConfig emsConfig = null;
@@ -200,7 +200,7 @@ namespace Tibco.SharePointBW.EventHandler
 
                 if (emsConfig == null && httpConfigs == null)
                 {
-                    LogManagement.WriteLine("The EMS/HTTP Configuration can't be empty for event handler!", LogLevel.ERROR, LogManagement.EVENT_HANDLER_TITLE);
+                    LogManagement.WriteLine("The EMS/HTTP Configuration can't be empty for event handler!", LogLevel.ERROR, TibcoAppName.EVENT_HANDLER);
                     return;
                 }
 
@@ -237,9 +237,9 @@ namespace Tibco.SharePointBW.EventHandler
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine("The program executed sendEventHandlerMessageToEMS throws:" + ex.Message, LogLevel.WARN, LogManagement.EVENT_HANDLER_TITLE);
+                LogManagement.WriteLine("The program executed sendEventHandlerMessageToEMS throws:" + ex.Message, LogLevel.WARNING, TibcoAppName.EVENT_HANDLER);
             }
-            LogManagement.WriteLine("Exit Item sendEventHandlerMessageToEMS method: The operation name:" + op_code, LogLevel.INFO, LogManagement.EVENT_HANDLER_TITLE);
+            LogManagement.WriteLine("Exit Item sendEventHandlerMessageToEMS method: The operation name:" + op_code, LogLevel.INFO, TibcoAppName.EVENT_HANDLER);
         }
 
         private Hashtable GetEventMessage(SPItemEventProperties properties, SPSite spSite)
@@ -268,27 +268,27 @@ namespace Tibco.SharePointBW.EventHandler
                         havingListItem = true;
                         SPListItem spListItem = properties.ListItem;
                         hashTable.Add(XSD_LISTITEM_DISPLAYNAME, EscapeXMLSpecialCharaters(spListItem.DisplayName));
-                        LogManagement.WriteLine("spListItem.DisplayName" + spListItem.DisplayName, LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+                        LogManagement.WriteLine("spListItem.DisplayName" + spListItem.DisplayName, LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
                         hashTable.Add(XSD_LISTIITEM_DATA, ParseListItemAsXML(properties));
                     }
                     catch (Exception ex)
                     {
-                        LogManagement.WriteLine("Generate ListItem Error:" + ex.Message, LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+                        LogManagement.WriteLine("Generate ListItem Error:" + ex.Message, LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
                     }
                 }
 
                 if (havingListItem)
                 {
-                    LogManagement.WriteLine("The ListItem Property exsited for " + properties.EventType.ToString(), LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+                    LogManagement.WriteLine("The ListItem Property exsited for " + properties.EventType.ToString(), LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
                 }
                 else
                 {
-                    LogManagement.WriteLine("The ListItem Property didn't exsit for" + properties.EventType.ToString(), LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+                    LogManagement.WriteLine("The ListItem Property didn't exsit for" + properties.EventType.ToString(), LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
                 }
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine("The program executed getEventMessage throws:" + ex.InnerException, LogLevel.WARN, LogManagement.EVENT_HANDLER_TITLE);
+                LogManagement.WriteLine("The program executed getEventMessage throws:" + ex.InnerException, LogLevel.WARNING, TibcoAppName.EVENT_HANDLER);
             }
             return hashTable;
         }
@@ -298,7 +298,7 @@ namespace Tibco.SharePointBW.EventHandler
         /// </summary>
         private String ParseListItemAsXML(SPItemEventProperties properties)
         {
-            LogManagement.WriteLine("Enter Item ParseListItemAsXM method.", LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+            LogManagement.WriteLine("Enter Item ParseListItemAsXM method.", LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
             StringBuilder sbXML = new StringBuilder();
             try
             {
@@ -328,7 +328,7 @@ namespace Tibco.SharePointBW.EventHandler
                     }
                     catch (Exception ex)
                     {
-                        LogManagement.WriteLine(ex.Message, LogLevel.WARN, LogManagement.EVENT_HANDLER_TITLE);
+                        LogManagement.WriteLine(ex.Message, LogLevel.WARNING, TibcoAppName.EVENT_HANDLER);
                         continue;
                     }
                 }
@@ -347,10 +347,10 @@ namespace Tibco.SharePointBW.EventHandler
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine("The method ParseListItemAsXML error: " + ex.Message + " method.", LogLevel.WARN, LogManagement.EVENT_HANDLER_TITLE);
+                LogManagement.WriteLine("The method ParseListItemAsXML error: " + ex.Message + " method.", LogLevel.WARNING, TibcoAppName.EVENT_HANDLER);
             }
-            LogManagement.WriteLine("ParseListItemAsXM data for property:" + sbXML.ToString(), LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
-            LogManagement.WriteLine("Exit Item ParseListItemAsXM method.", LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+            LogManagement.WriteLine("ParseListItemAsXM data for property:" + sbXML.ToString(), LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
+            LogManagement.WriteLine("Exit Item ParseListItemAsXM method.", LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
 
             return sbXML.ToString();
         }
@@ -360,8 +360,8 @@ namespace Tibco.SharePointBW.EventHandler
         /// </summary>
         private void HandleWithListItemEvent(SPItemEventProperties properties, string operationName)
         {
-            LogManagement.WriteLine("Enter HandleWithListItemEvent: " + operationName + " method.", LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
-            LogManagement.WriteLine(new StringBuilder("The List Title is:").Append(properties.ListTitle).Append("The WebSite URL is:").Append(properties.RelativeWebUrl).ToString(), LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+            LogManagement.WriteLine("Enter HandleWithListItemEvent: " + operationName + " method.", LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
+            LogManagement.WriteLine(new StringBuilder("The List Title is:").Append(properties.ListTitle).Append("The WebSite URL is:").Append(properties.RelativeWebUrl).ToString(), LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
             try
             {
                 SPWeb spWeb = properties.Web;
@@ -371,53 +371,53 @@ namespace Tibco.SharePointBW.EventHandler
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine("HandleWithListItemEvent throws the exception, the operation name is:" + operationName + ex.Message, LogLevel.WARN, LogManagement.EVENT_HANDLER_TITLE);
+                LogManagement.WriteLine("HandleWithListItemEvent throws the exception, the operation name is:" + operationName + ex.Message, LogLevel.WARNING, TibcoAppName.EVENT_HANDLER);
             }
-            LogManagement.WriteLine("Exit Item " + operationName + " method.", LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+            LogManagement.WriteLine("Exit Item " + operationName + " method.", LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
         }
 
         public override void ItemAdded(SPItemEventProperties properties)
         {
             LogManagement.WriteLine(
-                "Enter ItemAdded-EventHandler, Operated with List Title: " + (properties.ListTitle != null ? properties.ListTitle : ",List ID:" + properties.ListId + " for ItemAdded events"), LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
-            LogManagement.WriteLine("Operated with List ItemID: " + properties.ListItemId + " for ItemAdded events", LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+                "Enter ItemAdded-EventHandler, Operated with List Title: " + (properties.ListTitle != null ? properties.ListTitle : ",List ID:" + properties.ListId + " for ItemAdded events"), LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
+            LogManagement.WriteLine("Operated with List ItemID: " + properties.ListItemId + " for ItemAdded events", LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
 
             HandleWithListItemEvent(properties, EVENT_OP_ADDED);
 
-            LogManagement.WriteLine("Exit ItemAdded-EventHandler,ListID:" + properties.ListId, LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+            LogManagement.WriteLine("Exit ItemAdded-EventHandler,ListID:" + properties.ListId, LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
         }
 
         public override void ItemUpdated(SPItemEventProperties properties)
         {
             LogManagement.WriteLine(
-                "Enter ItemUpdated-EventHandler,Operated with List Title: " + (properties.ListTitle != null ? properties.ListTitle : ",List ID:" + properties.ListId + " for ItemUpdated events"), LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
-            LogManagement.WriteLine("Operated with List ItemID: " + properties.ListItemId + " for ItemUpdated events", LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+                "Enter ItemUpdated-EventHandler,Operated with List Title: " + (properties.ListTitle != null ? properties.ListTitle : ",List ID:" + properties.ListId + " for ItemUpdated events"), LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
+            LogManagement.WriteLine("Operated with List ItemID: " + properties.ListItemId + " for ItemUpdated events", LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
 
             HandleWithListItemEvent(properties, EVENT_OP_UPDATED);
 
-            LogManagement.WriteLine("Exit ItemUpdated-EventHandler,ListID:" + properties.ListId, LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+            LogManagement.WriteLine("Exit ItemUpdated-EventHandler,ListID:" + properties.ListId, LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
         }
 
         public override void ItemDeleting(SPItemEventProperties properties)
         {
             LogManagement.WriteLine(
-                "Enter ItemDeleting-EventHandler,Operated with List Title: " + (properties.ListTitle != null ? properties.ListTitle : ",List ID:" + properties.ListId + " for ItemDeleting events"), LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
-            LogManagement.WriteLine("Operated with List ItemID: " + properties.ListItemId + " for ItemDeleting events", LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+                "Enter ItemDeleting-EventHandler,Operated with List Title: " + (properties.ListTitle != null ? properties.ListTitle : ",List ID:" + properties.ListId + " for ItemDeleting events"), LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
+            LogManagement.WriteLine("Operated with List ItemID: " + properties.ListItemId + " for ItemDeleting events", LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
 
             HandleWithListItemEvent(properties, EVENT_OP_DELETING);
 
-            LogManagement.WriteLine("Exit ItemDeleting-EventHandler,ListID:" + properties.ListId, LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+            LogManagement.WriteLine("Exit ItemDeleting-EventHandler,ListID:" + properties.ListId, LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
         }
 
         public override void ItemDeleted(SPItemEventProperties properties)
         {
             LogManagement.WriteLine(
-                "Enter ItemDeleted-EventHandler,Operated with List Title: " + (properties.ListTitle != null ? properties.ListTitle : ",List ID:" + properties.ListId + " for ItemDeleted events"), LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
-            LogManagement.WriteLine("Operated with List ItemID: " + properties.ListItemId + " for ItemDeleted events", LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+                "Enter ItemDeleted-EventHandler,Operated with List Title: " + (properties.ListTitle != null ? properties.ListTitle : ",List ID:" + properties.ListId + " for ItemDeleted events"), LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
+            LogManagement.WriteLine("Operated with List ItemID: " + properties.ListItemId + " for ItemDeleted events", LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
 
             HandleWithListItemEvent(properties, EVENT_OP_DELETED);
 
-            LogManagement.WriteLine("Exit ItemDeleted-EventHandler,ListID:" + properties.ListId, LogLevel.DEBUG, LogManagement.EVENT_HANDLER_TITLE);
+            LogManagement.WriteLine("Exit ItemDeleted-EventHandler,ListID:" + properties.ListId, LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
         }
 
 
@@ -444,7 +444,7 @@ namespace Tibco.SharePointBW.EventHandler
 
             }
             xmlbuilder.Append(xmlTail);
-            LogManagement.WriteLine(xmlbuilder.ToString(), LogLevel.INFO, LogManagement.TIBCO_COMMON_DLL_TITLE);
+            LogManagement.WriteLine(xmlbuilder.ToString(), LogLevel.INFO, TibcoAppName.Common_Function);
             return xmlbuilder.ToString();
         }
 

@@ -36,7 +36,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, this.ToString());
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, this.ToString());
                 throw new Exception(ex.Message);
             }
 
@@ -75,8 +75,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, this.ToString());
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, this.ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, this.ToString());
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, this.ToString());
             }
 
             return returnvalue;
@@ -89,11 +89,11 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
         public string TestJMSConnection4NonJNDI(EMSConfig emsConfig)
         {
             string resultMesg = "true";
-            LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage method.", LogLevel.Info, this.ToString());
+            LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage method.", LogLevel.INFO, this.ToString());
             System.Collections.Hashtable _sslParams = new System.Collections.Hashtable();
             if (emsConfig.UsedSSL)
             {
-                LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage: it used SSL.", LogLevel.Info, this.ToString());
+                LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage: it used SSL.", LogLevel.INFO, this.ToString());
                 try
                 {
                     EMSSSLFileStoreInfo store = new EMSSSLFileStoreInfo();
@@ -127,17 +127,17 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 }
                 catch (Exception e)
                 {
-                    LogManagement.WriteLine("ERROR MSG: " + e.Message, LogLevel.Error, this.ToString());
-                    LogManagement.WriteLine(e.StackTrace, LogLevel.Error, "TIBCO Custom WCF");
+                    LogManagement.WriteLine("ERROR MSG: " + e.Message, LogLevel.ERROR, this.ToString());
+                    LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                     if (e is EMSException)
                     {
                         EMSException ex = (EMSException)e;
                         if (ex.LinkedException != null)
                         {
-                            LogManagement.WriteLine("Linked Exception Error Msg: " + e.Message, LogLevel.Error, this.ToString());
-                            LogManagement.WriteLine("##### Linked Exception:", LogLevel.Error, this.ToString());
-                            LogManagement.WriteLine(ex.Message, LogLevel.Error, "TIBCO Custom WCF");
-                            LogManagement.WriteLine(ex.LinkedException.StackTrace, LogLevel.Error, this.ToString());
+                            LogManagement.WriteLine("Linked Exception Error Msg: " + e.Message, LogLevel.ERROR, this.ToString());
+                            LogManagement.WriteLine("##### Linked Exception:", LogLevel.ERROR, this.ToString());
+                            LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                            LogManagement.WriteLine(ex.LinkedException.StackTrace, LogLevel.ERROR, this.ToString());
                         }
                     }
 
@@ -150,9 +150,9 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             {
                 factory = null;
 
-                LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:Provider URL:" + emsConfig.ProviderURL, LogLevel.Info, this.ToString());
-                LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:Destination name:" + emsConfig.DestinationName, LogLevel.Info, this.ToString());
-                LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:EMS user name:" + emsConfig.EMSUserName, LogLevel.Info, this.ToString());
+                LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:Provider URL:" + emsConfig.ProviderURL, LogLevel.INFO, this.ToString());
+                LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:Destination name:" + emsConfig.DestinationName, LogLevel.INFO, this.ToString());
+                LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:EMS user name:" + emsConfig.EMSUserName, LogLevel.INFO, this.ToString());
 
                 if (emsConfig.UsedSSL)
                 {
@@ -180,7 +180,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
         public string TestJMSConnection4JNDI(EMSConfig emsConfig)
         {
             string resultMesg = "true";
-            LogManagement.WriteLine("Enter TestJMSConnection4JNDI method, JNDI Context URL:" + emsConfig.JNDIContextURL, LogLevel.Info, this.ToString());
+            LogManagement.WriteLine("Enter TestJMSConnection4JNDI method, JNDI Context URL:" + emsConfig.JNDIContextURL, LogLevel.INFO, this.ToString());
             try
             {
                 TopicConnectionFactory factory = new PublishJNDIEMSMessage().GetJMSTopicConnectionFactory(emsConfig);
@@ -190,7 +190,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception e)
             {
-                LogManagement.WriteLine(e.Message, LogLevel.Error, this.ToString());
+                LogManagement.WriteLine(e.Message, LogLevel.ERROR, this.ToString());
                 return "failed" + e.Message;
             }
 

@@ -54,8 +54,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 catch (Exception exception)
                 {
                     MessageBox.Show(exception.Message, "Connection Error Message", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    LogManagement.WriteLine(exception.Message, LogLevel.Error, "JMS Management Tool");
-                    LogManagement.WriteLine(exception.StackTrace, LogLevel.Error, "JMS Management Tool");
+                    LogManagement.WriteLine(exception.Message, LogLevel.ERROR, "JMS Management Tool");
+                    LogManagement.WriteLine(exception.StackTrace, LogLevel.ERROR, "JMS Management Tool");
                     throw new Exception(exception.Message);
                 }
 
@@ -94,8 +94,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 catch (Exception exception)
                 {
                     MessageBox.Show(exception.Message, "Connection Error Message", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    LogManagement.WriteLine(exception.Message, LogLevel.Error, "JMS Management Tool");
-                    LogManagement.WriteLine(exception.StackTrace, LogLevel.Error, "JMS Management Tool");
+                    LogManagement.WriteLine(exception.Message, LogLevel.ERROR, "JMS Management Tool");
+                    LogManagement.WriteLine(exception.StackTrace, LogLevel.ERROR, "JMS Management Tool");
                     throw new Exception(exception.Message);
                 }
             });
@@ -141,8 +141,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                     }
                     catch (Exception ex)
                     {
-                        LogManagement.WriteLine(ex.Message, LogLevel.Error, "JMS Management Tool");
-                        LogManagement.WriteLine("IndexFo throw new Exception(e.Message);rm-->getListOperationNames():" + ex.StackTrace, LogLevel.Error, "JMS Management Tool");
+                        LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
+                        LogManagement.WriteLine("IndexFo throw new Exception(e.Message);rm-->getListOperationNames():" + ex.StackTrace, LogLevel.ERROR, "JMS Management Tool");
                         throw new Exception(ex.Message);
                     }
                 }
@@ -169,8 +169,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "JMS Management Tool");
-                LogManagement.WriteLine("IndexForm-->getListOperationNames():" + ex.StackTrace, LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
+                LogManagement.WriteLine("IndexForm-->getListOperationNames():" + ex.StackTrace, LogLevel.ERROR, "JMS Management Tool");
                 throw new Exception(ex.Message);
             }
         }
@@ -280,7 +280,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex1)
             {
-                LogManagement.WriteLine(ex1.ToString(), LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(ex1.ToString(), LogLevel.ERROR, "JMS Management Tool");
                 throw new Exception("Can't get SharePoint Web Application Information!", ex1);
             }
             return lsWebApplicationsVO;

@@ -45,7 +45,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
                 MessageBox.Show(ex.Message, "Load JMS Configuraiton Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
@@ -225,7 +225,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
             }
         }
 
@@ -292,14 +292,14 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "JMS Management Tool");
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "JMS Management Tool");
             }
         }
 
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            LogManagement.WriteLine("Enter btnAdd_Click method", LogLevel.Debug, "JMS Management Tool");
+            LogManagement.WriteLine("Enter btnAdd_Click method", LogLevel.DEBUG, "JMS Management Tool");
 
             if (!ValidateJMSConfigInfo(ConstantsBWConfiguration.OPERATION_TYPE_ADD))
             {
@@ -311,7 +311,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             maintainEMSConfigurationForm.Text = "Add JMS Configuration Information";
             maintainEMSConfigurationForm.ShowDialog();
 
-            LogManagement.WriteLine("Exit btnAdd_Click method", LogLevel.Debug, "JMS Management Tool");
+            LogManagement.WriteLine("Exit btnAdd_Click method", LogLevel.DEBUG, "JMS Management Tool");
         }
 
 
@@ -346,8 +346,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 {
                     MessageBox.Show(ex.Message);
                 }
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "JMS Management Tool");
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "JMS Management Tool");
             }
 
         }
@@ -409,8 +409,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 {
                     MessageBox.Show(ex.Message);
                 }
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "JMS Management Tool");
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "JMS Management Tool");
             }
         }
 
@@ -423,7 +423,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 PurgeBWConfigurationToolDataService iPurgeBWConfigurationToolDataService =
                     new PurgeBWConfigurationToolDataService();
                 string rst = iPurgeBWConfigurationToolDataService.PurgeAllBWConfigurationToolData();
-                LogManagement.WriteLine(@"Purge data result:" + rst, LogLevel.Info, "JMS Management Tool");
+                LogManagement.WriteLine(@"Purge data result:" + rst, LogLevel.INFO, "JMS Management Tool");
                 if (!"Success".Equals(rst))
                 {
                     MessageBox.Show(this, "Purge data result:" + rst, "Information", MessageBoxButtons.OK,
@@ -770,8 +770,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "JMS Management Tool");
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "JMS Management Tool");
             }
 
             if (lsJMSDesVO != null && lsJMSDesVO.Count > 0)
@@ -909,8 +909,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "JMS Management Tool");
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "JMS Management Tool");
             }
         }
 
@@ -934,8 +934,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "JMS Management Tool");
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "JMS Management Tool");
                 MessageBox.Show(ex.Message, "Error Message");
             }
         }
@@ -976,8 +976,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 {
                     MessageBox.Show(ex.Message);
                 }
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "JMS Management Tool");
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "JMS Management Tool");
             }
 
         }
@@ -1016,8 +1016,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "JMS Management Tool");
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "JMS Management Tool");
             }
 
             this.RefreshJMSDestinationListView(true);
@@ -1296,8 +1296,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "JMS Management Tool");
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "JMS Management Tool");
             }
 
             RefreshListView4EventBinding();
@@ -1325,7 +1325,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
         {
 
             LogManagement.WriteLine("Registering Event Handler Begin:",
-                    LogLevel.Debug, "JMS Management Tool");
+                    LogLevel.DEBUG, "JMS Management Tool");
 
             if (!ValidateEventBinding(ConstantsBWConfiguration.OPERATION_TYPE_UPDATE))
             {
@@ -1341,7 +1341,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
 
             LogManagement.WriteLine("Registering Event Handler end.",
-                           LogLevel.Debug, "JMS Management Tool");
+                           LogLevel.DEBUG, "JMS Management Tool");
         }
 
         private void cmbSiteCollections4EventBinding_SelectedIndexChanged(object sender, EventArgs e)
@@ -1402,8 +1402,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 {
                     MessageBox.Show(ex.Message);
                 }
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "JMS Management Tool");
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "JMS Management Tool");
             }
 
             return lsListGUID4RegEvent;
@@ -1729,7 +1729,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
         private void btnUnRegisterEventType_Click(object sender, EventArgs e)
         {
             LogManagement.WriteLine("Unregistering Event Handler Begin:",
-              LogLevel.Debug, "JMS Management Tool");
+              LogLevel.DEBUG, "JMS Management Tool");
 
             if (!ValidateEventBinding(ConstantsBWConfiguration.OPERATION_TYPE_DELETE))
             {
@@ -1760,13 +1760,13 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 {
                     MessageBox.Show(ex.Message);
                 }
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "JMS Management Tool");
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "JMS Management Tool");
                 return;
             }
 
             LogManagement.WriteLine("UnRegistering Event Handler End.",
-        LogLevel.Debug, "JMS Management Tool");
+        LogLevel.DEBUG, "JMS Management Tool");
         }
 
         private void cmbListName4EventBinding_SelectedIndexChanged(object sender, EventArgs e)

@@ -224,8 +224,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "JMS Management Tool");
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "JMS Management Tool");
                 MessageBox.Show(ex.Message, errorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }

@@ -60,8 +60,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.Error, "JMS Management Tool");
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "JMS Management Tool");
                 MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }

@@ -60,8 +60,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                     catch (Exception e)
                     {
                         System.Windows.Forms.MessageBox.Show(e.Message, "Connection Error Message", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
-                        LogManagement.WriteLine(e.Message, LogLevel.Error, "JMS Management Tool");
-                        LogManagement.WriteLine(e.StackTrace, LogLevel.Error, "JMS Management Tool");
+                        LogManagement.WriteLine(e.Message, LogLevel.ERROR, "JMS Management Tool");
+                        LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "JMS Management Tool");
                         throw new Exception(e.Message);
                     }
                 }
@@ -102,8 +102,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                     catch (Exception e)
                     {
                         System.Windows.Forms.MessageBox.Show(e.Message, "Connection Error Message", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
-                        LogManagement.WriteLine(e.Message, LogLevel.Error, "JMS Management Tool");
-                        LogManagement.WriteLine(e.StackTrace, LogLevel.Error, "JMS Management Tool");
+                        LogManagement.WriteLine(e.Message, LogLevel.ERROR, "JMS Management Tool");
+                        LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "JMS Management Tool");
                         throw new Exception(e.Message);
                     }
                 }
@@ -165,8 +165,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                         }
                         catch (Exception e)
                         {
-                            LogManagement.WriteLine(e.Message, LogLevel.Error, "JMS Management Tool");
-                            LogManagement.WriteLine("IndexFo throw new Exception(e.Message);rm-->getListOperationNames():" + e.StackTrace, LogLevel.Error, "JMS Management Tool");
+                            LogManagement.WriteLine(e.Message, LogLevel.ERROR, "JMS Management Tool");
+                            LogManagement.WriteLine("IndexFo throw new Exception(e.Message);rm-->getListOperationNames():" + e.StackTrace, LogLevel.ERROR, "JMS Management Tool");
                             throw new Exception(e.Message);
                         }
                     }
@@ -206,8 +206,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception e)
             {
-                LogManagement.WriteLine(e.Message, LogLevel.Error, "JMS Management Tool".ToString());
-                LogManagement.WriteLine("IndexForm-->getListOperationNames():" + e.StackTrace, LogLevel.Error, "JMS Management Tool".ToString());
+                LogManagement.WriteLine(e.Message, LogLevel.ERROR, "JMS Management Tool".ToString());
+                LogManagement.WriteLine("IndexForm-->getListOperationNames():" + e.StackTrace, LogLevel.ERROR, "JMS Management Tool".ToString());
                 throw new Exception(e.Message);
             }
         }
@@ -333,7 +333,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception e)
             {
-                LogManagement.WriteLine(e.ToString(), LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(e.ToString(), LogLevel.ERROR, "JMS Management Tool");
                 throw new Exception("Can't GetHttpListenerInfo!", e);
             }
 
@@ -401,7 +401,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception e)
             {
-                LogManagement.WriteLine(e.ToString(), LogLevel.Error, "JMS Management Tool");
+                LogManagement.WriteLine(e.ToString(), LogLevel.ERROR, "JMS Management Tool");
                 throw new Exception("Can't get SharePoint Web Application Information!", e);
             }
             return lsWebApplicationsVO;

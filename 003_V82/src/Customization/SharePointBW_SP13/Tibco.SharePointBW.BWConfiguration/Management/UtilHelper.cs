@@ -68,7 +68,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.Error, "AdjustComboBoxDropDownListWidth method");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "AdjustComboBoxDropDownListWidth method");
             }
             finally
             {

@@ -25,11 +25,11 @@ namespace Tibco.SharePointBW.Common
             }
             catch (Exception e)
             {
-                Console.WriteLine(e.Message.ToString());
+                Console.WriteLine(e.Message);
             }
         }
 
-        public static void AddWriterRightsToEveryone(string fileName)
+        public static void AddWriteRightsToEveryone(string fileName)
         {
             try
             {
@@ -39,7 +39,7 @@ namespace Tibco.SharePointBW.Common
             }
             catch (Exception e)
             {
-                Console.WriteLine(e.Message.ToString());
+                Console.WriteLine(e.Message);
             }
         }
 

@@ -31,7 +31,7 @@ namespace Tibco.SharePointBW.Common
             byte[] bytes = System.Text.Encoding.UTF8.GetBytes(key);
 
             // preferentially 24 key byte array storage 
-            for (int i = 0; i < bytes.Length && i < 24; i++)
+            for (int i = 0; i < bytes.Length && i < m_key.Length; i++)
             {
                 m_key[i] = bytes[i];
             }
@@ -73,14 +73,14 @@ namespace Tibco.SharePointBW.Common
         }
 
         // perform conversion is encrypted (decrypted) to 
-        private byte[] Transform(byte[] input, ICryptoTransform CryptoTransform)
+        private byte[] Transform(byte[] input, ICryptoTransform cryptoTransform)
         {
             // memory is saved for conversion (encryption / decryption) the data
             MemoryStream memStream = new MemoryStream();
 
             // data written to memory in the stream
             CryptoStream cryptStream = new CryptoStream(memStream,
-            CryptoTransform, CryptoStreamMode.Write);
+            cryptoTransform, CryptoStreamMode.Write);
             cryptStream.Write(input, 0, input.Length);
             cryptStream.FlushFinalBlock();
 

@@ -16,10 +16,6 @@ namespace Tibco.SharePointBW.Common
         private static string m_ini_name = "Tibco.SharePoint2010.Log.Config";
         private static string m_ini_key = "LogLevel";
 
-        public const string EVENT_HANDLER_TITLE = TibcoAppName.EVENT_HNADLER;
-        public const string WEB_PART_TITLE = TibcoAppName.REFRESH_DATA_WEBPART;
-        public const string TIBCO_COMMON_DLL_TITLE = TibcoAppName.Common_Function;
-
         private static Mutex m_WriteMutex = new Mutex();
 
         [DllImport("kernel32")]
@@ -29,7 +25,7 @@ namespace Tibco.SharePointBW.Common
 
         private static string ReadLogLevel(string directoryName, string fileName)
         {
-            CreateDirectory(m_Path, m_debug_level_ini);
+            CreateDirectory(directoryName, fileName);
             StringBuilder loglevelstring = new StringBuilder(255);
             string logFullPath = new StringBuilder(directoryName).Append("\\").Append(fileName).ToString();
             GetPrivateProfileString(m_ini_name, m_ini_key, "Read Debug level error", loglevelstring, 255, logFullPath);
@@ -40,8 +36,7 @@ namespace Tibco.SharePointBW.Common
         {
             try
             {
-                String dir = m_Path;
-                if (!Directory.Exists(dir))
+                if (!Directory.Exists(directoryName))
                 {
                     Directory.CreateDirectory(directoryName);
                 }
@@ -91,12 +86,11 @@ namespace Tibco.SharePointBW.Common
                     Directory.CreateDirectory(fullPath);
                 }
 
-                fullPath = m_Path + "/" + m_FilePreName + DateTime.Now.ToString(".yyyMMdd") + ".log";
+                fullPath = m_Path + "/" + m_FilePreName + DateTime.Now.ToString(".yyyyMMdd") + ".log";
 
                 if (!File.Exists(fullPath))
                 {
-                    FileStream tmp = File.Create(fullPath);
-                    tmp.Close();
+                    File.Create(fullPath).Close();
 
                     FileAccessRulesHelper.AddWriteRightsToEveryoneUseSID(fullPath);
                 }
@@ -105,7 +99,7 @@ namespace Tibco.SharePointBW.Common
                 fs.Seek(0, SeekOrigin.End);
                 sw = new StreamWriter(fs, Encoding.UTF8);
 
-                string outputs = string.Format("{0} [{1}] {2}: {3} \r\n", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), loglevel.ToString(), appName.ToString(), dataText);
+                string outputs = string.Format("{0} [{1}] {2}: {3} \r\n", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), loglevel, appName, dataText);
 
                 sw.WriteLine(outputs);
 
@@ -167,21 +161,6 @@ namespace Tibco.SharePointBW.Common
         DEBUG,
         INFO,
         WARNING,
-        ERROR,
-        // other names of the four levels, as the callers use them
-        Debug = DEBUG,
-        Verbose = DEBUG,
-        WebPart = DEBUG,
-        Info = INFO,
-        Information = INFO,
-        Warning = WARNING,
-        WARN = WARNING,
-        Error = ERROR,
-        Exception = ERROR,
-        Severity = ERROR
+        ERROR
     };
-
-    public class LogCategory
-    {
-    }
 }

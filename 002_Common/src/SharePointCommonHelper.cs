@@ -15,14 +15,14 @@ namespace Tibco.SharePointBW.Common
 
         public static string GetListNameByCatalog(SPList spList)
         {
-            SPListTemplateType templeteType = spList.BaseTemplate;
-            SPBaseType baseTypeType = spList.BaseType;
+            SPListTemplateType templateType = spList.BaseTemplate;
+            SPBaseType baseType = spList.BaseType;
 
-            switch (baseTypeType)
+            switch (baseType)
             {
                 //generic SPList
                 case SPBaseType.GenericList:
-                    if (templeteType == SPListTemplateType.DiscussionBoard)
+                    if (templateType == SPListTemplateType.DiscussionBoard)
                     {
                         return Discussion_Boards;
                     }
@@ -31,7 +31,7 @@ namespace Tibco.SharePointBW.Common
                         return Lists;
                     }
                 case SPBaseType.DocumentLibrary:
-                    if (templeteType == SPListTemplateType.PictureLibrary)
+                    if (templateType == SPListTemplateType.PictureLibrary)
                     {
                         return Picture_Libraries;
                     }
