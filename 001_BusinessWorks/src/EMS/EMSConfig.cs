@@ -163,7 +163,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 string pname;
                 Object pvalue;
 
-                string strvlaue;
+                string strValue;
                 XmlAttribute encryptedAtt;
                 foreach (XmlNode child in children)
                 {
@@ -172,11 +172,11 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     pvalue = child.InnerText;
                     if ("EMSPassword" == pname || "JNDIPassword" == pname || "SSLPassword" == pname)
                     {
-                        strvlaue = (pvalue == null) ? "" : pvalue.ToString();
+                        strValue = (pvalue == null) ? "" : pvalue.ToString();
                         encryptedAtt = child.Attributes["encrypted"];
-                        if (!String.IsNullOrEmpty(strvlaue) && null != encryptedAtt && "true" == encryptedAtt.Value)
+                        if (!String.IsNullOrEmpty(strValue) && null != encryptedAtt && "true" == encryptedAtt.Value)
                         {
-                            pvalue = UtilEncryption.Decrypt(strvlaue, decryptKey);
+                            pvalue = UtilEncryption.Decrypt(strValue, decryptKey);
                         }
                     }
 

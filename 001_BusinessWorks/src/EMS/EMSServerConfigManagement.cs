@@ -68,22 +68,22 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 if (myCode == null)
                     myCode = new SPSecurity.CodeToRunElevated(delegate()
                     {
-                        using (SPSite go = new SPSite(sharePointURL))
+                        using (SPSite site = new SPSite(sharePointURL))
                         {
                             //connect to root web
-                            go.OpenWeb("");
+                            site.OpenWeb("");
 
-                            go.RootWeb.AllProperties[EMSConfig.EMS_CONFIG_KEY] = emsConfig.SerializeToXMLstring(GlobalSecurityKey);
-                            go.RootWeb.Update();
+                            site.RootWeb.AllProperties[EMSConfig.EMS_CONFIG_KEY] = emsConfig.SerializeToXMLstring(GlobalSecurityKey);
+                            site.RootWeb.Update();
                         }
                     });
                 SPSecurity.RunWithElevatedPrivileges(myCode);
             }
-            catch (Exception irecex)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -103,18 +103,18 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 if (myCode == null)
                     myCode = new SPSecurity.CodeToRunElevated(delegate()
                     {
-                        using (SPSite go = new SPSite(sharePointURL))
+                        using (SPSite site = new SPSite(sharePointURL))
                         {
-                            if (go.RootWeb.AllProperties.ContainsKey(EMSConfig.EMS_CONFIG_KEY))
+                            if (site.RootWeb.AllProperties.ContainsKey(EMSConfig.EMS_CONFIG_KEY))
                             {
                                 //Delete EMS server application configuration
-                                go.RootWeb.AllProperties[EMSConfig.EMS_CONFIG_KEY] = null;
-                                go.RootWeb.Update();
+                                site.RootWeb.AllProperties[EMSConfig.EMS_CONFIG_KEY] = null;
+                                site.RootWeb.Update();
 
                                 //delete all the other destination name if there is
-                                SPWebCollection allWebs = go.AllWebs;
+                                SPWebCollection allWebs = site.AllWebs;
                                 SPListCollection allLists;
-                                List<Guid> lsAI;
+                                List<Guid> lsListID;
                                 SPList nextList;
                                 bool hasDestinationNameInList;
                                 IRegisterEventHandleManager manager;
@@ -122,12 +122,12 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                                 {
                                     //process all webs and related lists and delete all destination names
                                     allLists = every.Lists;
-                                    lsAI = new List<Guid>();
+                                    lsListID = new List<Guid>();
                                     foreach (SPList eachList in allLists)
                                     {
-                                        lsAI.Add(eachList.ID);
+                                        lsListID.Add(eachList.ID);
                                     }
-                                    foreach (Guid guid in lsAI)
+                                    foreach (Guid guid in lsListID)
                                     {
                                         nextList = every.Lists[guid];
                                         hasDestinationNameInList = false;
@@ -152,11 +152,11 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     });
                 SPSecurity.RunWithElevatedPrivileges(myCode);
             }
-            catch (Exception irecex)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -175,11 +175,11 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 if (myCode == null)
                     myCode = new SPSecurity.CodeToRunElevated(delegate()
                     {
-                        using (SPSite go = new SPSite(sharePointURL))
+                        using (SPSite site = new SPSite(sharePointURL))
                         {
-                            if (go.RootWeb.AllProperties.ContainsKey(EMSConfig.EMS_CONFIG_KEY))
+                            if (site.RootWeb.AllProperties.ContainsKey(EMSConfig.EMS_CONFIG_KEY))
                             {
-                                string emsConfigXML = go.RootWeb.AllProperties[EMSConfig.EMS_CONFIG_KEY].ToString();
+                                string emsConfigXML = site.RootWeb.AllProperties[EMSConfig.EMS_CONFIG_KEY].ToString();
                                 //Deserialize EMS server application configuration object by XML 
                                 emsConfigValue = EMSConfig.RestoreEMSConfigByXML(emsConfigXML, GlobalSecurityKey);
                             }
@@ -189,11 +189,11 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 SPSecurity.RunWithElevatedPrivileges(myCode);
 
             }
-            catch (Exception irecex1)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex1.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex1.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex1.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
             return emsConfigValue;
         }
@@ -226,7 +226,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 }
                 else
                 {
-                    //Psolve the share root web issue        
+                    //Solve the shared root web issue        
                     if (webTag.StartsWith("/"))
                     {
                         webTag = webTag.Substring(1);
@@ -234,11 +234,11 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     everyWeb = spSite.OpenWeb(webTag);
                 }
             }
-            catch (Exception iecAd)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(iecAd.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(iecAd.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(iecAd.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
             return everyWeb;
         }
@@ -275,11 +275,11 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     everyList = spWeb.Lists[listTag];
                 }
             }
-            catch (Exception iecAd)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(iecAd.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(iecAd.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(iecAd.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
             return everyList;
         }
@@ -291,7 +291,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
 
         #region "EMS Sever App Config By Web"
 
-        #region "Save Please"
+        #region "Save"
         /// <summary>
         /// Add (and save in database) the Ems server configuration information for certain web.
         /// This API will create a new EMS server configuration information item for the appointed SharePoint site ID. 
@@ -310,10 +310,10 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 if (myCode == null)
                     myCode = new SPSecurity.CodeToRunElevated(delegate()
                     {
-                        using (SPSite go = new SPSite(sharePointURL))
+                        using (SPSite site = new SPSite(sharePointURL))
                         {
                             SPWeb everyWeb = null;
-                            everyWeb = getSPWebByWebTag(go, useGUID, webTag);
+                            everyWeb = getSPWebByWebTag(site, useGUID, webTag);
 
                             using (everyWeb)
                             {
@@ -324,16 +324,16 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     });
                 SPSecurity.RunWithElevatedPrivileges(myCode);
             }
-            catch (Exception irecex)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
         }
         #endregion
 
-        #region "Delete Please"
+        #region "Delete"
         /// <summary>
         /// Delete(from database) the SharePoint site EMS server configuration information.
         /// </summary>
@@ -348,10 +348,10 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 if (myCode == null)
                     myCode = new SPSecurity.CodeToRunElevated(delegate()
                     {
-                        using (SPSite go = new SPSite(sharePointURL))
+                        using (SPSite site = new SPSite(sharePointURL))
                         {
                             SPWeb everyWeb = null;
-                            everyWeb = getSPWebByWebTag(go, useGUID, webTag);
+                            everyWeb = getSPWebByWebTag(site, useGUID, webTag);
 
                             using (everyWeb)
                             if (everyWeb.AllProperties.ContainsKey(EMSConfig.EMS_CONFIG_KEY))
@@ -364,17 +364,17 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     });
                 SPSecurity.RunWithElevatedPrivileges(myCode);
             }
-            catch (Exception irecex)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
         }
         #endregion
 
-        #region "Take Please"
+        #region "Get"
         /// <summary>
         /// Get the EMS server configuration information for certain web.
         /// This API will try to locate the EMS server configuration information item for the appointed web level. 
@@ -393,11 +393,11 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 if (myCode == null)
                     myCode = new SPSecurity.CodeToRunElevated(delegate()
                     {
-                        using (SPSite go = new SPSite(sharePointURL))
+                        using (SPSite site = new SPSite(sharePointURL))
                         {
                             SPWeb everyWeb = null;
 
-                            everyWeb = getSPWebByWebTag(go, useGUID, webTag);
+                            everyWeb = getSPWebByWebTag(site, useGUID, webTag);
 
                             using (everyWeb)
                             if (everyWeb.AllProperties.ContainsKey(EMSConfig.EMS_CONFIG_KEY))
@@ -410,11 +410,11 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     });
                 SPSecurity.RunWithElevatedPrivileges(myCode);
             }
-            catch (Exception irecex1)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex1.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex1.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex1.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
             return emsConfigValue;
         }
@@ -424,7 +424,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
 
         #region "EMS Sever App Config By List"
 
-        #region "Save Please"
+        #region "Save"
         /// <summary>
         /// Add ( and save in database) the EMS server configuration information for certain site list level configuration information. 
         /// This API will create a new EMS server configuration information item for the appointed site list. 
@@ -444,10 +444,10 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 if (myCode == null)
                     myCode = new SPSecurity.CodeToRunElevated(delegate()
                     {
-                        using (SPSite go = new SPSite(sharePointURL))
+                        using (SPSite site = new SPSite(sharePointURL))
                         {
                             SPWeb everyWeb = null;
-                            everyWeb = getSPWebByWebTag(go, useGUID, webTag);
+                            everyWeb = getSPWebByWebTag(site, useGUID, webTag);
 
                             using (everyWeb)
                             if (everyWeb != null)
@@ -460,17 +460,17 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     });
                 SPSecurity.RunWithElevatedPrivileges(myCode);
             }
-            catch (Exception irecex)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
         }
 
         #endregion
 
-        #region "Delete Please"
+        #region "Delete"
         /// <summary>
         /// Delete (from database) its EMS server configuration information.
         /// </summary>
@@ -486,10 +486,10 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 if (myCode == null)
                     myCode = new SPSecurity.CodeToRunElevated(delegate()
                     {
-                        using (SPSite go = new SPSite(sharePointURL))
+                        using (SPSite site = new SPSite(sharePointURL))
                         {
                             SPWeb everyWeb = null;
-                            everyWeb = getSPWebByWebTag(go, useGUID, webTag);
+                            everyWeb = getSPWebByWebTag(site, useGUID, webTag);
 
                             using (everyWeb)
                             if (everyWeb != null)
@@ -509,17 +509,17 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     });
                 SPSecurity.RunWithElevatedPrivileges(myCode);
             }
-            catch (Exception irecex)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
         }
         #endregion
 
-        #region "Take Please"
+        #region "Get"
         /// <summary>
         /// Fetch the EMS server configuration information for certain list level configuration information. 
         /// This API will try to locate the EMS server configuration information item for the appointed site list level. 
@@ -543,10 +543,10 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 if (myCode == null)
                     myCode = new SPSecurity.CodeToRunElevated(delegate()
                     {
-                        using (SPSite go = new SPSite(sharePointURL))
+                        using (SPSite site = new SPSite(sharePointURL))
                         {
                             SPWeb everyWeb = null;
-                            everyWeb = getSPWebByWebTag(go, useGUID, webTag);
+                            everyWeb = getSPWebByWebTag(site, useGUID, webTag);
 
                             using (everyWeb)
                             if (everyWeb != null)
@@ -564,11 +564,11 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     });
                 SPSecurity.RunWithElevatedPrivileges(myCode);
             }
-            catch (Exception irecex1)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex1.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex1.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex1.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
             return emsConfigValue;
         }
@@ -582,7 +582,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
 
         #region "EMS Sever App Config By List"
 
-        #region "Save Please"
+        #region "Save"
         /// <summary>
         /// Save destination name for certain list level. This API can save event handler
         /// destination and data refreshment destination name simultaneously.
@@ -610,10 +610,10 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                             throw new Exception("The destination name can't be empty!");
                         }
 
-                        using (SPSite go = new SPSite(sharePointURL))
+                        using (SPSite site = new SPSite(sharePointURL))
                         {
                             SPWeb everyWeb = null;
-                            everyWeb = getSPWebByWebTag(go, useGUID, webTag);
+                            everyWeb = getSPWebByWebTag(site, useGUID, webTag);
 
                             using (everyWeb)
                             if (everyWeb != null)
@@ -642,17 +642,17 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     });
                 SPSecurity.RunWithElevatedPrivileges(myCode);
             }
-            catch (Exception irecex)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
         }
         #endregion
 
-        #region "Update Destination Name(imported by MDM)"
+        #region "Update Destination Name"
         /// <summary>
         /// Update destination name for certain list. 
         /// </summary>
@@ -665,29 +665,29 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             try
             {
                 //To decide need to change destination name or not on certain list
-                string mutualExclusioDestinationKey;
-                string emsConfigKey4DestinationName = GetDestinationKeyByConnectionFactoryType(notificationType, connectionFactoryType, out mutualExclusioDestinationKey);
+                string mutualExclusionDestinationKey;
+                string emsConfigKey4DestinationName = GetDestinationKeyByConnectionFactoryType(notificationType, connectionFactoryType, out mutualExclusionDestinationKey);
 
                 spList.RootFolder.Properties[emsConfigKey4DestinationName] = destinationName;
-                if (spList.RootFolder.Properties.ContainsKey(mutualExclusioDestinationKey))
+                if (spList.RootFolder.Properties.ContainsKey(mutualExclusionDestinationKey))
                 {
                     //delete the mutual exclusion key if there is
-                    spList.RootFolder.Properties[mutualExclusioDestinationKey] = null;
+                    spList.RootFolder.Properties[mutualExclusionDestinationKey] = null;
                 }
 
                 spList.RootFolder.Update();
             }
-            catch (Exception irecex)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
         }
         #endregion
 
-        #region "Delete Please"
+        #region "Delete"
         /// <summary>
         /// Delete destination name from certain list level by specified condition (notification and connection factory type) . 
         /// If the listTag is empty, all lists web level will do the same thing.
@@ -706,10 +706,10 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 if (myCode == null)
                     myCode = new SPSecurity.CodeToRunElevated(delegate()
                     {
-                        using (SPSite go = new SPSite(sharePointURL))
+                        using (SPSite site = new SPSite(sharePointURL))
                         {
                             SPWeb everyWeb = null;
-                            everyWeb = getSPWebByWebTag(go, useGUID, webTag);
+                            everyWeb = getSPWebByWebTag(site, useGUID, webTag);
 
                             using (everyWeb)
                             if (everyWeb != null)
@@ -737,12 +737,12 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     });
                 SPSecurity.RunWithElevatedPrivileges(myCode);
             }
-            catch (Exception irecex)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -751,13 +751,13 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
         /// </summary>
         /// <param name="notificationType">The notification type could be 0:"Event Handler", 1:"Refresh Data".</param>
         /// <param name="connectionFactoryType">The connection factory type could be "TopicConnectionFactory" or "QueueConnectionFactory"</param>
-        /// <param name="mutualExclusioDestinationKey">The key used to double-check mutual exclusiona and cleanup if there is</param>
+        /// <param name="mutualExclusionDestinationKey">The key used to double-check mutual exclusiona and cleanup if there is</param>
         /// <returns>
         /// The key used to save destination name on rootFolder properties.
         /// </returns>
-        private string GetDestinationKeyByConnectionFactoryType(String notificationType, String connectionFactoryType, out String mutualExclusioDestinationKey)
+        private string GetDestinationKeyByConnectionFactoryType(String notificationType, String connectionFactoryType, out String mutualExclusionDestinationKey)
         {
-            mutualExclusioDestinationKey = "";
+            mutualExclusionDestinationKey = "";
 
             if (notificationType == null || connectionFactoryType == null)
                 return "";
@@ -767,12 +767,12 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 if (EMSConfig.ConnectionFactoryType_Topic.Equals(connectionFactoryType))
                 {
                     emsConfigKey4DestinationName = EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_EVENT_HANDLE_TOPIC;
-                    mutualExclusioDestinationKey = EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_EVENT_HANDLE_QUEUE;
+                    mutualExclusionDestinationKey = EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_EVENT_HANDLE_QUEUE;
                 }
                 else
                 {
                     emsConfigKey4DestinationName = EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_EVENT_HANDLE_QUEUE;
-                    mutualExclusioDestinationKey = EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_EVENT_HANDLE_TOPIC;
+                    mutualExclusionDestinationKey = EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_EVENT_HANDLE_TOPIC;
                 }
             }
             else if (EMSConfig.NOTIFICATION_TYPE_REFRESH_DATA.Equals(notificationType))
@@ -780,12 +780,12 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 if (EMSConfig.ConnectionFactoryType_Topic.Equals(connectionFactoryType))
                 {
                     emsConfigKey4DestinationName = EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_REFRESH_DATA_TOPIC;
-                    mutualExclusioDestinationKey = EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_REFRESH_DATA_QUEUE;
+                    mutualExclusionDestinationKey = EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_REFRESH_DATA_QUEUE;
                 }
                 else
                 {
                     emsConfigKey4DestinationName = EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_REFRESH_DATA_QUEUE;
-                    mutualExclusioDestinationKey = EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_REFRESH_DATA_TOPIC;
+                    mutualExclusionDestinationKey = EMSConfig.EMS_CONFIG_DESTINATION_NAME_KEY_4_REFRESH_DATA_TOPIC;
                 }
             }
             else
@@ -807,8 +807,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             try
             {
                 //delete destination name in list
-                string mutualExclusioDestinationKey;
-                string emsConfigKey4DestinationName = GetDestinationKeyByConnectionFactoryType(notificationType, connectionFactoryType, out mutualExclusioDestinationKey);
+                string mutualExclusionDestinationKey;
+                string emsConfigKey4DestinationName = GetDestinationKeyByConnectionFactoryType(notificationType, connectionFactoryType, out mutualExclusionDestinationKey);
 
                 if (spList.RootFolder.Properties.ContainsKey(emsConfigKey4DestinationName))
                 {
@@ -816,12 +816,12 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     spList.RootFolder.Update();
                 }
             }
-            catch (Exception irecex)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -852,17 +852,17 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     }
                 }
             }
-            catch (Exception irecex)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
         }
         #endregion
 
-        #region "Take Please"
+        #region "Get"
         /// <summary>
         /// Fetch the destination name for certain list level and specifed condition (notification and connection factory type) . 
         /// This API will try to locate the destination name list level. 
@@ -884,18 +884,18 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 if (myCode == null)
                     myCode = new SPSecurity.CodeToRunElevated(delegate()
                     {
-                        using (SPSite go = new SPSite(sharePointURL))
+                        using (SPSite site = new SPSite(sharePointURL))
                         {
                             SPWeb everyWeb = null;
-                            everyWeb = getSPWebByWebTag(go, useGUID, webTag);
+                            everyWeb = getSPWebByWebTag(site, useGUID, webTag);
 
                             using (everyWeb)
                             if (everyWeb != null)
                             {
                                 SPList spList = getSPListByListTag(everyWeb, useGUID, listTag);
 
-                                string mutualExclusioDestinationKey;
-                                string emsConfigKey4DestinationName = GetDestinationKeyByConnectionFactoryType(notificationType, connectionFactoryType, out mutualExclusioDestinationKey);
+                                string mutualExclusionDestinationKey;
+                                string emsConfigKey4DestinationName = GetDestinationKeyByConnectionFactoryType(notificationType, connectionFactoryType, out mutualExclusionDestinationKey);
 
                                 if (spList.RootFolder.Properties.ContainsKey(emsConfigKey4DestinationName))
                                 {
@@ -906,12 +906,12 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     });
                 SPSecurity.RunWithElevatedPrivileges(myCode);
             }
-            catch (Exception irecex)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
             return destinationName;
         }
@@ -935,10 +935,10 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 if (myCode == null)
                     myCode = new SPSecurity.CodeToRunElevated(delegate()
                     {
-                        using (SPSite go = new SPSite(sharePointURL))
+                        using (SPSite site = new SPSite(sharePointURL))
                         {
                             SPWeb everyWeb = null;
-                            everyWeb = getSPWebByWebTag(go, useGUID, webTag);
+                            everyWeb = getSPWebByWebTag(site, useGUID, webTag);
 
                             using (everyWeb)
                             if (everyWeb != null)
@@ -976,12 +976,12 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     });
                 SPSecurity.RunWithElevatedPrivileges(myCode);
             }
-            catch (Exception irecex)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
             return destinationConfig;
         }
@@ -1002,23 +1002,23 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 if (myCode == null)
                     myCode = new SPSecurity.CodeToRunElevated(delegate()
                     {
-                        using (SPSite go = new SPSite(sharePointURL))
+                        using (SPSite site = new SPSite(sharePointURL))
                         {
                             SPWeb everyWeb = null;
-                            everyWeb = getSPWebByWebTag(go, useGUID, webTag);
+                            everyWeb = getSPWebByWebTag(site, useGUID, webTag);
 
                             using (everyWeb)
                             if (everyWeb != null)
                             {
-                                SPListCollection allAisLists = everyWeb.Lists;
-                                if (allAisLists != null && allAisLists.Count > 0)
+                                SPListCollection allLists = everyWeb.Lists;
+                                if (allLists != null && allLists.Count > 0)
                                 {
-                                    String destinationName, emsConfigKey4DestinationName, mutualExclusioDestinationKey;
+                                    String destinationName, emsConfigKey4DestinationName, mutualExclusionDestinationKey;
                                     String[] messageLine;
-                                    foreach (SPList spl in allAisLists)
+                                    foreach (SPList spl in allLists)
                                     {
                                         destinationName = null;
-                                        emsConfigKey4DestinationName = GetDestinationKeyByConnectionFactoryType(notificationType, connectionFactoryType, out mutualExclusioDestinationKey);
+                                        emsConfigKey4DestinationName = GetDestinationKeyByConnectionFactoryType(notificationType, connectionFactoryType, out mutualExclusionDestinationKey);
                                         if (spl.RootFolder.Properties.ContainsKey(emsConfigKey4DestinationName))
                                         {
                                             destinationName = (string)(spl.RootFolder.Properties[emsConfigKey4DestinationName]);
@@ -1040,12 +1040,12 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     });
                 SPSecurity.RunWithElevatedPrivileges(myCode);
             }
-            catch (Exception irecex)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
             return lsDestinationName;
         }
@@ -1068,19 +1068,19 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 if (myCode == null)
                     myCode = new SPSecurity.CodeToRunElevated(delegate()
                     {
-                        using (SPSite go = new SPSite(sharePointURL))
+                        using (SPSite site = new SPSite(sharePointURL))
                         {
-                            SPWebCollection allWebs = go.AllWebs;
-                            SPListCollection allAisLists;
+                            SPWebCollection allWebs = site.AllWebs;
+                            SPListCollection allLists;
                             String destinationName;
                             String[] messageLine;
                             foreach (SPWeb everyWeb in allWebs)
                             {
                                 //loop all lists and get all destination names in all lists
-                                allAisLists = everyWeb.Lists;
-                                if (allAisLists != null && allAisLists.Count > 0)
+                                allLists = everyWeb.Lists;
+                                if (allLists != null && allLists.Count > 0)
                                 {
-                                    foreach (SPList spl in allAisLists)
+                                    foreach (SPList spl in allLists)
                                     {
                                         //First, retrieve destination name for 'Event Handler'
                                         //notification type
@@ -1124,12 +1124,12 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     });
                 SPSecurity.RunWithElevatedPrivileges(myCode);
             }
-            catch (Exception irecex)
+            catch (Exception ex)
             {
-                LogManagement.WriteLine(irecex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
-                LogManagement.WriteLine(irecex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
-                throw new Exception(irecex.Message);
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, LOG_MODEL_NAME);
+                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, LOG_MODEL_NAME);
+                throw new Exception(ex.Message);
             }
             return lsDestinationName;
         }

@@ -20,20 +20,20 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
         /// <returns>Return the TopicConnectionFactory object.</returns>
         public override TopicConnectionFactory GetJMSTopicConnectionFactory(EMSConfig emsConfig)
         {
-            LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSTopicConnectionFactory method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSTopicConnectionFactory method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME);
             TopicConnectionFactory tcf = null;
 
             SPSecurity.RunWithElevatedPrivileges(delegate()
             {
                 if (emsConfig != null && emsConfig.UsedSSL)
                 {
-                    LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSTopicConnectionFactory: it used SSL.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSTopicConnectionFactory: it used SSL.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME);
                     UseJmsSSL(emsConfig);
                 }
                 tcf = new TopicConnectionFactory(emsConfig.ProviderURL);
 
             });
-            LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSTopicConnectionFactory method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSTopicConnectionFactory method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME);
             return tcf;
         }
         
@@ -44,21 +44,21 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
         /// <returns>Return the QueueConnectionFactory object.</returns>
         public override QueueConnectionFactory GetJMSQueueConnectionFactory(EMSConfig emsConfig)
         {
-            LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSQueueConnectionFactory method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSQueueConnectionFactory method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME);
             QueueConnectionFactory factory = null;
 
             SPSecurity.RunWithElevatedPrivileges(delegate()
             {
                 if (emsConfig != null && emsConfig.UsedSSL)
                 {
-                    LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSQueueConnectionFactory: it used SSL.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Enter PublishEmsMessage-->GetJMSQueueConnectionFactory: it used SSL.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME);
                     UseJmsSSL(emsConfig);
                 }
                 factory = new QueueConnectionFactory(emsConfig.ProviderURL);
 
             });
 
-            LogManagement.WriteLine("Exit PublishEmsMessage-->GetJMSQueueConnectionFactory method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Exit PublishEmsMessage-->GetJMSQueueConnectionFactory method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME);
             return factory;
         }
         
@@ -70,7 +70,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
         /// <param name="properties">The Custom Properties.</param>
         public override void PublishTopicMessage(EMSConfig emsConfig, string msg, IDictionary<String, Object> properties)
         {
-            LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME);
             SPSecurity.RunWithElevatedPrivileges(delegate()
             {
                 TopicConnectionFactory tcf = null;
@@ -78,9 +78,9 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 TopicSession session = null;
                 try
                 {
-                    LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:Provider URL:" + emsConfig.ProviderURL, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
-                    LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:Destination name:" + emsConfig.DestinationName, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
-                    LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:EMS user name:" + emsConfig.EMSUserName, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:Provider URL:" + emsConfig.ProviderURL, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME);
+                    LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:Destination name:" + emsConfig.DestinationName, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME);
+                    LogManagement.WriteLine("Enter PublishEmsMessage-->publishTopicMessage:EMS user name:" + emsConfig.EMSUserName, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME);
                     tcf = GetJMSTopicConnectionFactory(emsConfig);
 
                     string userName = emsConfig.EMSUserName;
@@ -102,7 +102,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                         }
                         catch (Exception ex)
                         {
-                            LogManagement.WriteLine("Set the Client ID to the TopicConnection for Non-JNDI connection and it throws exception:" + ex.Message, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                            LogManagement.WriteLine("Set the Client ID to the TopicConnection for Non-JNDI connection and it throws exception:" + ex.Message, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME);
                         }
                     }
 
@@ -117,8 +117,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 }
                 catch (Exception ex)
                 {
-                    LogManagement.WriteLine("Publish Non-JNDI Topic Message happended error:" + ex.Message, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
-                    LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Publish Non-JNDI Topic Message happended error:" + ex.Message, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME);
+                    LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME);
                     throw new Exception(ex.Message);
                 }
                 finally
@@ -134,7 +134,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                 }
             });
 
-            LogManagement.WriteLine("Exit PublishEmsMessage-->publishTopicMessage method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Exit PublishEmsMessage-->publishTopicMessage method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME);
 
         }
         
@@ -146,17 +146,17 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
         /// <param name="properties">The Custom Properties.</param>
         public override void SendQueueMessage(EMSConfig emsConfig, string msg, IDictionary<String, Object> properties)
         {
-            LogManagement.WriteLine("Enter PublishEmsMessage-->SendQueueMessage method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Enter PublishEmsMessage-->SendQueueMessage method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME);
             SPSecurity.RunWithElevatedPrivileges(delegate()
             {
                 QueueConnection conn = null;
-                QueueSession QueueSession = null;
+                QueueSession queueSession = null;
                 try
                 {
                     QueueConnectionFactory queueFactory = null;
-                    LogManagement.WriteLine("Enter publishQueueMessage-->SendQueueMessage:Provider URL:" + emsConfig.ProviderURL, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
-                    LogManagement.WriteLine("Enter publishQueueMessage-->SendQueueMessage:Destination name:" + emsConfig.DestinationName, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
-                    LogManagement.WriteLine("Enter publishQueueMessage-->SendQueueMessage:EMS user name:" + emsConfig.EMSUserName, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Enter publishQueueMessage-->SendQueueMessage:Provider URL:" + emsConfig.ProviderURL, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME);
+                    LogManagement.WriteLine("Enter publishQueueMessage-->SendQueueMessage:Destination name:" + emsConfig.DestinationName, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME);
+                    LogManagement.WriteLine("Enter publishQueueMessage-->SendQueueMessage:EMS user name:" + emsConfig.EMSUserName, LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME);
                     queueFactory = GetJMSQueueConnectionFactory(emsConfig);
 
                     string userName = emsConfig.EMSUserName;
@@ -180,31 +180,31 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                         }
                         catch (Exception ex)
                         {
-                            LogManagement.WriteLine("Set the Client ID to the QueueConnection for Non-JNDI connection and it throws exception:" + ex.Message, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                            LogManagement.WriteLine("Set the Client ID to the QueueConnection for Non-JNDI connection and it throws exception:" + ex.Message, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME);
                         }
                     }
 
 
-                    QueueSession = conn.CreateQueueSession(false, Session.AUTO_ACKNOWLEDGE);
-                    Queue destination = QueueSession.CreateQueue(emsConfig.DestinationName);
-                    QueueSender sender = QueueSession.CreateSender(destination);
+                    queueSession = conn.CreateQueueSession(false, Session.AUTO_ACKNOWLEDGE);
+                    Queue destination = queueSession.CreateQueue(emsConfig.DestinationName);
+                    QueueSender sender = queueSession.CreateSender(destination);
 
-                    TextMessage textMsg = QueueSession.CreateTextMessage();
+                    TextMessage textMsg = queueSession.CreateTextMessage();
                     SetMessageProperties(textMsg, properties);
                     textMsg.Text = msg;
                     sender.Send(textMsg);
                 }
                 catch (Exception ex)
                 {
-                    LogManagement.WriteLine("Publish Non-JNDI Queue Message happended error:" + ex.Message, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
-                    LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Publish Non-JNDI Queue Message happended error:" + ex.Message, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME);
+                    LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME);
                     throw new Exception(ex.Message);
                 }
                 finally
                 {
-                    if (QueueSession != null)
+                    if (queueSession != null)
                     {
-                        QueueSession.Close();
+                        queueSession.Close();
                     }
                     if (conn != null)
                     {
@@ -212,7 +212,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     }
                 }
             });
-            LogManagement.WriteLine("Exit PublishEmsMessage-->SendQueueMessage method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Exit PublishEmsMessage-->SendQueueMessage method.", LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME);
         }
 
         /// <summary>

@@ -27,14 +27,14 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
         /// <returns>It will return the success-- if the message is sent successfully or return the failed message to end user.</returns>
         public string PublishJMSMessage(string msg, IDictionary<String, Object> properties)
         {
-            LogManagement.WriteLine("Enter PublishEmsMessageService-->PublishJMSMessage", LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Enter PublishEmsMessageService-->PublishJMSMessage", LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME);
             if (emsConfig == null)
             {
                 throw new Exception("The EMSConfig object is null.");
             }
 
             IPublishEmsMessage publishMsgProxy = null;
-            LogManagement.WriteLine("PublishEmsMessageService-->PublishJMSMessage-->EMSConfig():" + emsConfig.SerializeToXMLstringForLog(), LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("PublishEmsMessageService-->PublishJMSMessage-->EMSConfig():" + emsConfig.SerializeToXMLstringForLog(), LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME);
             try
             {
                 if (emsConfig.UsedJNDI)
@@ -42,12 +42,12 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                     publishMsgProxy = new PublishJNDIEMSMessage();
                     if (WCFConstants.CONNECTION_FACTORY_TYPE_TOPIC.Equals(emsConfig.ConnectFactoryType))
                     {
-                        LogManagement.WriteLine("PublishEmsMessageService-->PublishJMSMessage-->PublishJNDIEMSMessage-->PublishTopicMessage():" + emsConfig.SerializeToXMLstringForLog(), LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                        LogManagement.WriteLine("PublishEmsMessageService-->PublishJMSMessage-->PublishJNDIEMSMessage-->PublishTopicMessage():" + emsConfig.SerializeToXMLstringForLog(), LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME);
                         publishMsgProxy.PublishTopicMessage(emsConfig, msg, properties);
                     }
                     else
                     {
-                        LogManagement.WriteLine("PublishEmsMessageService-->PublishJMSMessage-->PublishJNDIEMSMessage-->SendQueueMessage():" + emsConfig.SerializeToXMLstringForLog(), LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                        LogManagement.WriteLine("PublishEmsMessageService-->PublishJMSMessage-->PublishJNDIEMSMessage-->SendQueueMessage():" + emsConfig.SerializeToXMLstringForLog(), LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME);
                         publishMsgProxy.SendQueueMessage(emsConfig, msg, properties);
                     }
                 }
@@ -57,12 +57,12 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
 
                     if (WCFConstants.CONNECTION_FACTORY_TYPE_TOPIC.Equals(emsConfig.ConnectFactoryType))
                     {
-                        LogManagement.WriteLine("PublishEmsMessageService-->PublishJMSMessage-->PublishEmsMessage-->PublishTopicMessage():" + emsConfig.SerializeToXMLstringForLog(), LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                        LogManagement.WriteLine("PublishEmsMessageService-->PublishJMSMessage-->PublishEmsMessage-->PublishTopicMessage():" + emsConfig.SerializeToXMLstringForLog(), LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME);
                         publishMsgProxy.PublishTopicMessage(emsConfig, msg, properties);
                     }
                     else
                     {
-                        LogManagement.WriteLine("PublishEmsMessageService-->PublishJMSMessage-->PublishEmsMessage-->PublishTopicMessage():" + emsConfig.SerializeToXMLstringForLog(), LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                        LogManagement.WriteLine("PublishEmsMessageService-->PublishJMSMessage-->PublishEmsMessage-->PublishTopicMessage():" + emsConfig.SerializeToXMLstringForLog(), LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME);
                         publishMsgProxy.SendQueueMessage(emsConfig, msg, properties);
                     }
                 }
@@ -71,7 +71,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
             }
             catch (Exception e)
             {
-                LogManagement.WriteLine("PublishEmsMessageService-->PublishJMSMessage: it catchs the excpetion:" + e.Message, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                LogManagement.WriteLine("PublishEmsMessageService-->PublishJMSMessage: it catchs the excpetion:" + e.Message, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME);
                 return WCFConstants.FAILED_PREFIX + e.Message;
             }
             return WCFConstants.SUCESS_PREFIX;

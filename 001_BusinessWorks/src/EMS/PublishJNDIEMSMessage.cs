@@ -125,8 +125,8 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
         private LookupContext GetLookupContext(EMSConfig emsConfig)
         {
             Hashtable environment = new Hashtable();
-            string username = emsConfig.JNDIUsername != null ? emsConfig.JNDIUsername : null;
-            string password = emsConfig.JNDIPassword != null ? emsConfig.JNDIPassword : null;
+            string username = emsConfig.JNDIUsername;
+            string password = emsConfig.JNDIPassword;
             environment.Add("TIBCO.EMS.provider.url", emsConfig.JNDIContextURL);
             if (username != null)
             {
@@ -285,7 +285,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                         }
                     }
 
-                    TopicPublisher publisher = (TopicPublisher)topicSession.CreatePublisher(topic);
+                    TopicPublisher publisher = topicSession.CreatePublisher(topic);
 
                     TextMessage emsMessage = topicSession.CreateTextMessage();
                     SetMessageProperties(emsMessage, properties);
@@ -400,7 +400,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                         }
                     }
 
-                    QueueSender sender = (QueueSender)queueSession.CreateSender(queue);
+                    QueueSender sender = queueSession.CreateSender(queue);
 
                     TextMessage emsMessage = queueSession.CreateTextMessage();
                     SetMessageProperties(emsMessage, properties);

@@ -7,7 +7,7 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
     {
         
 
-        public abstract void PublishHttpMessages(HttpConfig emsConfig, string msg, IDictionary<string, object> properties);
+        public abstract void PublishHttpMessages(HttpConfig httpConfig, string msg, IDictionary<string, object> properties);
     }
     
 }

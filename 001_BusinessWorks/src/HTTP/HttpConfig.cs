@@ -148,13 +148,13 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
                     }
                     catch (Exception e)
                     {
-                        LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                        LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                     }
                 }
             }
             catch (Exception e)
             {
-                LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
             }
             return returnObj;
         }

@@ -27,8 +27,8 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
         /// 增加 TIBCO 的 Http 相關訊息
         /// </summary>
         /// <param name="sharePointURL">Current SharePoint URL</param>
-        /// <param name="emsConfig">HttpConfig Object</param>
-        public void AddHttpServerConfigInfo4RootWeb(String sharePointURL, HttpConfig emsConfig)
+        /// <param name="httpConfig">HttpConfig Object</param>
+        public void AddHttpServerConfigInfo4RootWeb(String sharePointURL, HttpConfig httpConfig)
         {
             SPSecurity.CodeToRunElevated elevatedCode = null;
             try
@@ -40,7 +40,7 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
                         using (SPSite site = new SPSite(sharePointURL))
                         {
                             site.OpenWeb("");
-                            site.RootWeb.AllProperties[HttpConfig.HTTP_CONFIG_KEY] = emsConfig.SerializeToXMLstring(GlobalSecurityKey);
+                            site.RootWeb.AllProperties[HttpConfig.HTTP_CONFIG_KEY] = httpConfig.SerializeToXMLstring(GlobalSecurityKey);
                             site.RootWeb.Update();
                         }
 
@@ -50,8 +50,8 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                 throw new Exception(ex.Message);
             }
         }
@@ -60,8 +60,8 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
         /// 刪除 TIBCO 的 Http 相關訊息
         /// </summary>
         /// <param name="sharePointURL">Current SharePoint URL</param>
-        /// <param name="emsConfig">HttpConfig Object</param>
-        public void DeleteHttpServerConfigInfo4RootWeb(string sharePointURL, HttpConfig emsConfig)
+        /// <param name="httpConfig">HttpConfig Object</param>
+        public void DeleteHttpServerConfigInfo4RootWeb(string sharePointURL, HttpConfig httpConfig)
         {
             SPSecurity.CodeToRunElevated elevatedCode = null;
             try
@@ -103,8 +103,8 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                 throw new Exception(ex.Message);
             }
 
@@ -119,7 +119,7 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
         {
             SPSecurity.CodeToRunElevated elevatedCode = null;
             
-            HttpConfig emsConfigValue = null;
+            HttpConfig httpConfigValue = null;
             try
             {
                 if (null == elevatedCode)
@@ -131,8 +131,8 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
                             //get Event Type
                             if (site.RootWeb.AllProperties.ContainsKey(HttpConfig.HTTP_CONFIG_KEY))
                             {
-                                string xmlRedisterCode = site.RootWeb.AllProperties[HttpConfig.HTTP_CONFIG_KEY].ToString();
-                                emsConfigValue = HttpConfig.RestoreHttpConfigByXML(xmlRedisterCode, GlobalSecurityKey);
+                                string httpConfigXML = site.RootWeb.AllProperties[HttpConfig.HTTP_CONFIG_KEY].ToString();
+                                httpConfigValue = HttpConfig.RestoreHttpConfigByXML(httpConfigXML, GlobalSecurityKey);
                             }
                         }
                     };
@@ -141,11 +141,11 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                 throw new Exception(ex.Message);
             }
-            return emsConfigValue;
+            return httpConfigValue;
         }
 
         /// <summary>
@@ -228,9 +228,9 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
+                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, "TIBCO Custom WCF");
                 throw new Exception(ex.Message);
             }
         }
@@ -278,9 +278,9 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
+                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, "TIBCO Custom WCF");
                 throw new Exception(ex.Message);
             }
         }
@@ -357,9 +357,9 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
+                LogManagement.WriteLine(ex.Source, LogLevel.ERROR, "TIBCO Custom WCF");
                 throw new Exception(ex.Message);
             }
         }
@@ -391,8 +391,8 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                 throw new Exception(ex.Message);
             }
             return spWeb;
@@ -423,8 +423,8 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
-                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "TIBCO Custom WCF");
+                LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "TIBCO Custom WCF");
                 throw new Exception(ex.Message);
             }
             return spList;

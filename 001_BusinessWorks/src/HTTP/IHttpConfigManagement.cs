@@ -12,10 +12,10 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
     [ServiceContract(Namespace = "http://services.sharepointbwplugin.example/EMSServerConfigManagement/")]
     public interface IHttpConfigManagement
     {
-        void AddHttpServerConfigInfo4RootWeb(string sharePointURL, HttpConfig emsConfig);
+        void AddHttpServerConfigInfo4RootWeb(string sharePointURL, HttpConfig httpConfig);
 
         [OperationContract]
-        void DeleteHttpServerConfigInfo4RootWeb(string sharePointURL, HttpConfig emsConfig);
+        void DeleteHttpServerConfigInfo4RootWeb(string sharePointURL, HttpConfig httpConfig);
 
         [OperationContract]
         HttpConfig GetHttpServerConfigInfoByKey4RootWeb(string sharePointURL);

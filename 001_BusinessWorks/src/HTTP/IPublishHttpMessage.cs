@@ -11,6 +11,6 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
 {
     public interface IPublishHttpMessage
     {
-        void PublishHttpMessages(HttpConfig emsConfig, string msg, IDictionary<string, object> properties);
+        void PublishHttpMessages(HttpConfig httpConfig, string msg, IDictionary<string, object> properties);
     }
 }

@@ -37,20 +37,20 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
                             }
                         }
                     }
-                    LogManagement.WriteLine("Publish HTTP Message happended error:", LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine("Publish HTTP Message happended error:", LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME);
                     if (attempt < maxAttempts)
                     {
                         if (httpConfig.RetriesInterval > 0)
                         {
-                            LogManagement.WriteLine(string.Format("Waiting for {0} millisecond", httpConfig.RetriesInterval), LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                            LogManagement.WriteLine(string.Format("Waiting for {0} millisecond", httpConfig.RetriesInterval), LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME);
                             Thread.Sleep(httpConfig.RetriesInterval);
                         }
-                        LogManagement.WriteLine(string.Format("Resend data to {0},retry {1} times......", url, attempt), LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                        LogManagement.WriteLine(string.Format("Resend data to {0},retry {1} times......", url, attempt), LogLevel.INFO, WCFConstants.WCFCUSTOMWFSERVICENAME);
                     }
                 }
                 catch (Exception e)
                 {
-                    LogManagement.WriteLine(string.Format("Exception was thrown when send data to listener server {0}.Exception:{1}", url, e.ToString()), LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                    LogManagement.WriteLine(string.Format("Exception was thrown when send data to listener server {0}.Exception:{1}", url, e.ToString()), LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME);
                 }
             }
             throw new Exception(string.Format("The data could not be sent to listener server {0} in {1} attempts.", url, maxAttempts));

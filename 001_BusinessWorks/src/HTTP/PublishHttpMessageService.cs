@@ -17,13 +17,13 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
 
         public string PublishHttpMessage(string msg, IDictionary<String, Object> properties)
         {
-            LogManagement.WriteLine("Enter PublishHttpMessageService-->PublishHTTPMessage", LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("Enter PublishHttpMessageService-->PublishHTTPMessage", LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME);
             if (httpConfig == null) {
                 throw new Exception("The HttpConfig object is null.");
             }
 
             IPublishHttpMessage response = null;
-            LogManagement.WriteLine("PublishHttpMessageService-->PublishHTTPMessage-->HTTPConfig():" + httpConfig.SerializeToXMLstringForLog(), LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+            LogManagement.WriteLine("PublishHttpMessageService-->PublishHTTPMessage-->HTTPConfig():" + httpConfig.SerializeToXMLstringForLog(), LogLevel.DEBUG, WCFConstants.WCFCUSTOMWFSERVICENAME);
 
             try {
                 if (httpConfig.UseSsl)
@@ -39,7 +39,7 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
             }
             catch (Exception e)
             {
-                LogManagement.WriteLine("PublishHttpMessageService-->PublishHttpMessage: it catchs the excpetion:" + e.Message, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME.ToString());
+                LogManagement.WriteLine("PublishHttpMessageService-->PublishHttpMessage: it catchs the excpetion:" + e.Message, LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME);
                 return WCFConstants.FAILED_PREFIX + e.Message;
             }
             return WCFConstants.SUCESS_PREFIX;

@@ -128,14 +128,14 @@ namespace Tibco.SharePointBW.WCF.Custom.ListAccess
                         {
                             spList = spWeb.Lists[listName];
                         }
-                        spList.RootFolder.Properties[IdentifyListConfig] = CovertAllOpeationNames2OneStr(operationNames);
+                        spList.RootFolder.Properties[IdentifyListConfig] = ConvertAllOperationNames2OneStr(operationNames);
                         spList.RootFolder.Update();
 
                     }
                     catch (Exception e)
                     {
                         returnContent = false;
-                        LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Custom WCF".ToString());
+                        LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Custom WCF");
                     }
                     finally
                     {
@@ -149,14 +149,14 @@ namespace Tibco.SharePointBW.WCF.Custom.ListAccess
             catch (Exception e)
             {
                 returnContent = false;
-                LogManagement.WriteLine(e.Message, LogLevel.ERROR, "Contoso Custom WCF".ToString());
-                LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Custom WCF".ToString());
+                LogManagement.WriteLine(e.Message, LogLevel.ERROR, "Contoso Custom WCF");
+                LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Custom WCF");
             }
 
             return returnContent;
         }
 
-        private string CovertAllOpeationNames2OneStr(string[] operationNames)
+        private string ConvertAllOperationNames2OneStr(string[] operationNames)
         {
             System.Text.StringBuilder strBuilder = new System.Text.StringBuilder();
             try
@@ -175,8 +175,8 @@ namespace Tibco.SharePointBW.WCF.Custom.ListAccess
             }
             catch (Exception e)
             {
-                LogManagement.WriteLine(e.Message, LogLevel.ERROR, "Contoso Custom WCF".ToString());
-                LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Custom WCF".ToString());
+                LogManagement.WriteLine(e.Message, LogLevel.ERROR, "Contoso Custom WCF");
+                LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Custom WCF");
             }
 
             return strBuilder.ToString();
@@ -229,10 +229,10 @@ namespace Tibco.SharePointBW.WCF.Custom.ListAccess
                 DataTable oQueryResults = null;
                 SPSecurity.RunWithElevatedPrivileges(delegate()
                 {
-                    using (SPSite level2 = new SPSite(siteUrl))
-                    using (SPWeb level2Web = level2.OpenWeb())
+                    using (SPSite elevatedSite = new SPSite(siteUrl))
+                    using (SPWeb elevatedWeb = elevatedSite.OpenWeb())
                     {
-                        oQueryResults = level2Web.GetSiteData(oSiteQuery);
+                        oQueryResults = elevatedWeb.GetSiteData(oSiteQuery);
                     }
                 });
 
@@ -245,8 +245,8 @@ namespace Tibco.SharePointBW.WCF.Custom.ListAccess
             }
             catch (Exception oException)
             {
-                LogManagement.WriteLine(oException.Message, LogLevel.ERROR, "Contoso Custom WCF".ToString());
-                LogManagement.WriteLine(oException.StackTrace, LogLevel.ERROR, "Contoso Custom WCF".ToString());
+                LogManagement.WriteLine(oException.Message, LogLevel.ERROR, "Contoso Custom WCF");
+                LogManagement.WriteLine(oException.StackTrace, LogLevel.ERROR, "Contoso Custom WCF");
                 throw oException;
             }
         }
@@ -294,8 +294,8 @@ namespace Tibco.SharePointBW.WCF.Custom.ListAccess
             }
             catch (Exception e)
             {
-                LogManagement.WriteLine(e.Message, LogLevel.ERROR, "Contoso Custom WCF".ToString());
-                LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Custom WCF".ToString());
+                LogManagement.WriteLine(e.Message, LogLevel.ERROR, "Contoso Custom WCF");
+                LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Custom WCF");
                 throw e;
             }
             finally
@@ -383,8 +383,8 @@ namespace Tibco.SharePointBW.WCF.Custom.ListAccess
                     }
                     catch (Exception e)
                     {
-                        LogManagement.WriteLine(e.Message, LogLevel.ERROR, "Contoso Custom WCF".ToString());
-                        LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Custom WCF".ToString());
+                        LogManagement.WriteLine(e.Message, LogLevel.ERROR, "Contoso Custom WCF");
+                        LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Custom WCF");
                         lsListFields = null;
                     }
                     finally
@@ -398,7 +398,7 @@ namespace Tibco.SharePointBW.WCF.Custom.ListAccess
             }
             catch (Exception e)
             {
-                LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Custom WCF".ToString());
+                LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Custom WCF");
                 lsListFields = null;
             }
 

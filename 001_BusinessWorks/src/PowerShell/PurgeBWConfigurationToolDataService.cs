@@ -63,8 +63,8 @@ namespace Tibco.SharePointBW.WCF.Custom.PowerShell
                 }
                 catch (Exception e)
                 {
-                    LogManagement.WriteLine(e.Message, LogLevel.ERROR, "Contoso Common DLL".ToString());
-                    LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Common DLL".ToString());
+                    LogManagement.WriteLine(e.Message, LogLevel.ERROR, "Contoso Common DLL");
+                    LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Common DLL");
                     throw new Exception("Can't get SharePoint Web Application Information!");
                 }
 
