@@ -12,11 +12,11 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
 {
     public class ConfigureJMSInformationService: IConfigureJMSInformationService
     {
-        private IEMSServerConfigManagement emsServerConfigManagment;
+        private IEMSServerConfigManagement emsServerConfigManagement;
 
         public ConfigureJMSInformationService()
         {
-            this.emsServerConfigManagment = new EMSServerConfigManagement();
+            this.emsServerConfigManagement = new EMSServerConfigManagement();
         }
 
         /// <summary>
@@ -28,8 +28,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             bool isExist = false;
             try
             {
-                EMSConfig eMSConfig = emsServerConfigManagment.GetEMSServerConfigInfoByKey4RootWeb(siteCollectionURL);
-                if (eMSConfig != null)
+                EMSConfig emsConfig = emsServerConfigManagement.GetEMSServerConfigInfoByKey4RootWeb(siteCollectionURL);
+                if (emsConfig != null)
                 {
                     isExist = true;
                 }

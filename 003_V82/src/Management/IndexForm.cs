@@ -252,42 +252,42 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                     {
                         continue;
                     }
-                    ListViewItem itExConfig = new ListViewItem((addStep++ + currTableLen + 1).ToString());
-                    itExConfig.Tag = varEMSConfigInfoVO;
-                    itExConfig.SubItems.Add(varEMSConfigInfoVO.WebApplicationName);
-                    itExConfig.SubItems.Add(varEMSConfigInfoVO.SiteCollectionItemVO.name);
-                    itExConfig.SubItems.Add(emsConfig.ProviderURL);
-                    itExConfig.SubItems.Add(emsConfig.EMSUserName);
-                    itExConfig.SubItems.Add(emsConfig.ClientID);
+                    ListViewItem itemConfig = new ListViewItem((addStep++ + currTableLen + 1).ToString());
+                    itemConfig.Tag = varEMSConfigInfoVO;
+                    itemConfig.SubItems.Add(varEMSConfigInfoVO.WebApplicationName);
+                    itemConfig.SubItems.Add(varEMSConfigInfoVO.SiteCollectionItemVO.name);
+                    itemConfig.SubItems.Add(emsConfig.ProviderURL);
+                    itemConfig.SubItems.Add(emsConfig.EMSUserName);
+                    itemConfig.SubItems.Add(emsConfig.ClientID);
 
                     if (emsConfig.UsedJNDI)
                     {
-                        itExConfig.SubItems.Add("Y");
+                        itemConfig.SubItems.Add("Y");
                     }
                     else
                     {
-                        itExConfig.SubItems.Add("N");
+                        itemConfig.SubItems.Add("N");
                     }
 
-                    itExConfig.SubItems.Add(emsConfig.JNDIContextURL);
-                    itExConfig.SubItems.Add(emsConfig.JNDIContextFactory);
-                    itExConfig.SubItems.Add(emsConfig.JNDITopicConnectionFactory);
-                    itExConfig.SubItems.Add(emsConfig.JNDIQueueConnectionFactory);
-                    itExConfig.SubItems.Add(emsConfig.JNDIUsername);
+                    itemConfig.SubItems.Add(emsConfig.JNDIContextURL);
+                    itemConfig.SubItems.Add(emsConfig.JNDIContextFactory);
+                    itemConfig.SubItems.Add(emsConfig.JNDITopicConnectionFactory);
+                    itemConfig.SubItems.Add(emsConfig.JNDIQueueConnectionFactory);
+                    itemConfig.SubItems.Add(emsConfig.JNDIUsername);
                     if (emsConfig.UsedSSL)
                     {
-                        itExConfig.SubItems.Add("Y");
+                        itemConfig.SubItems.Add("Y");
                     }
                     else
                     {
-                        itExConfig.SubItems.Add("N");
+                        itemConfig.SubItems.Add("N");
                     }
 
-                    itExConfig.SubItems.Add(emsConfig.SSLCertsPath);
-                    itExConfig.SubItems.Add(emsConfig.SSLIdentity);
-                    itExConfig.SubItems.Add(emsConfig.SSLTargetHostname);
+                    itemConfig.SubItems.Add(emsConfig.SSLCertsPath);
+                    itemConfig.SubItems.Add(emsConfig.SSLIdentity);
+                    itemConfig.SubItems.Add(emsConfig.SSLTargetHostname);
 
-                    lsViewNotificationEMSConfig.Items.Add(itExConfig);
+                    lsViewNotificationEMSConfig.Items.Add(itemConfig);
                 }
             }
             catch (Exception ex)
@@ -322,14 +322,14 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 return;
             }
 
-            ListViewItem itExConfig = null;
+            ListViewItem itemConfig = null;
 
             try
             {
                 if (lsViewNotificationEMSConfig != null && lsViewNotificationEMSConfig.CheckedItems.Count > 0)
                 {
-                    itExConfig = lsViewNotificationEMSConfig.CheckedItems[0];
-                    object tmpTag = itExConfig.Tag;
+                    itemConfig = lsViewNotificationEMSConfig.CheckedItems[0];
+                    object tmpTag = itemConfig.Tag;
                     if (tmpTag != null && tmpTag is EMSConfigurationInfoVO)
                     {
                         bool isMdOper = true;
@@ -570,20 +570,20 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 StrItemVO strItemVOWeb = (StrItemVO)cmbWebnames4JMSDes.SelectedItem;
                 StrItemVO strItemVOList = (StrItemVO)cmbListName4JMSDes.SelectedItem;
                 StrItemVO strItemVONoti = (StrItemVO)cmbNotificationType4JMSDes.SelectedItem;
-                var wepApplication = (StrItemVO)cmbWebApplications4JMSDes.SelectedItem;
+                var webApplication = (StrItemVO)cmbWebApplications4JMSDes.SelectedItem;
                 StrItemVO strItemVOJMSConnFactType = (StrItemVO)cmbJMSConnectionFactoryType.SelectedItem;
 
                 if (ConstantsBWConfiguration.SELECTED_ALL.Equals(strItemVOList.id))
                 {
                     if (ConstantsBWConfiguration.SELECTED_ALL.Equals(strItemVONoti.id))
                     {
-                        for (int i = 1; i < 3; i++)
+                        for (int i = 1; i < ConstantsBWConfiguration.NOTIFICATION_EVENT_TYPE_DRP_VALUE.Length; i++)
                         {
                             if (ConstantsBWConfiguration.SELECTED_ALL.Equals(strItemVOJMSConnFactType.id))
                             {
                                 this.AddJMSDestinationObj4Web(lsJMSDesVO,
-                                                              wepApplication.id,
-                                                              wepApplication.name,
+                                                              webApplication.id,
+                                                              webApplication.name,
                                                               temItemVOSiteCollection.name,
                                                               rootWebUrl,
                                                               strItemVOWeb.name,
@@ -593,8 +593,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                                                               emsServerURL,
                                                               ConstantsBWConfiguration.CONNECTION_FACTORY_TYPE_TOPIC);
                                 this.AddJMSDestinationObj4Web(lsJMSDesVO,
-                                                              wepApplication.id,
-                                                              wepApplication.name,
+                                                              webApplication.id,
+                                                              webApplication.name,
                                                               temItemVOSiteCollection.name,
                                                               rootWebUrl,
                                                               strItemVOWeb.name,
@@ -607,8 +607,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                             else
                             {
                                 this.AddJMSDestinationObj4Web(lsJMSDesVO,
-                                                              wepApplication.id,
-                                                              wepApplication.name,
+                                                              webApplication.id,
+                                                              webApplication.name,
                                                               temItemVOSiteCollection.name,
                                                               rootWebUrl,
                                                               strItemVOWeb.name,
@@ -625,8 +625,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                         if (ConstantsBWConfiguration.SELECTED_ALL.Equals(strItemVOJMSConnFactType.id))
                         {
                             this.AddJMSDestinationObj4Web(lsJMSDesVO,
-                                                          wepApplication.id,
-                                                          wepApplication.name,
+                                                          webApplication.id,
+                                                          webApplication.name,
                                                           temItemVOSiteCollection.name,
                                                           rootWebUrl,
                                                           strItemVOWeb.name,
@@ -636,8 +636,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                                                           emsServerURL,
                                                           ConstantsBWConfiguration.CONNECTION_FACTORY_TYPE_TOPIC);
                             this.AddJMSDestinationObj4Web(lsJMSDesVO,
-                                                          wepApplication.id,
-                                                          wepApplication.name,
+                                                          webApplication.id,
+                                                          webApplication.name,
                                                           temItemVOSiteCollection.name,
                                                           rootWebUrl,
                                                           strItemVOWeb.name,
@@ -650,8 +650,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                         else
                         {
                             this.AddJMSDestinationObj4Web(lsJMSDesVO,
-                                                         wepApplication.id,
-                                                         wepApplication.name,
+                                                         webApplication.id,
+                                                         webApplication.name,
                                                          temItemVOSiteCollection.name,
                                                          rootWebUrl,
                                                          strItemVOWeb.name,
@@ -667,11 +667,11 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 {
                     if (ConstantsBWConfiguration.SELECTED_ALL.Equals(strItemVONoti.id))
                     {
-                        for (int i = 1; i < 3; i++)
+                        for (int i = 1; i < ConstantsBWConfiguration.NOTIFICATION_EVENT_TYPE_DRP_VALUE.Length; i++)
                         {
                             if (ConstantsBWConfiguration.SELECTED_ALL.Equals(strItemVOJMSConnFactType.id))
                             {
-                                for (int j = 1; j < 3; j++)
+                                for (int j = 1; j < ConstantsBWConfiguration.CONNECTION_FACTORY_TYPE.Length; j++)
                                 {
                                     emsServerConfigManagement.GetEMSDestinationNameByKey4List(
                                         rootWebUrl, true, strItemVOWeb.id,
@@ -680,8 +680,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                                         ConstantsBWConfiguration.CONNECTION_FACTORY_TYPE[j]);
 
                                     this.AddJMSDestinationObj4List(lsJMSDesVO,
-                                                                   wepApplication.id,
-                                                                   wepApplication.name,
+                                                                   webApplication.id,
+                                                                   webApplication.name,
                                                                    temItemVOSiteCollection.name,
                                                                    rootWebUrl,
                                                                    strItemVOWeb.name,
@@ -703,8 +703,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                                         strItemVOJMSConnFactType.id);
 
                                 this.AddJMSDestinationObj4List(lsJMSDesVO,
-                                                               wepApplication.id,
-                                                               wepApplication.name,
+                                                               webApplication.id,
+                                                               webApplication.name,
                                                                temItemVOSiteCollection.name,
                                                                rootWebUrl,
                                                                strItemVOWeb.name,
@@ -720,7 +720,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                     }
                     else if (ConstantsBWConfiguration.SELECTED_ALL.Equals(strItemVOJMSConnFactType.id))
                     {
-                        for (int i = 1; i < 3; i++)
+                        for (int i = 1; i < ConstantsBWConfiguration.CONNECTION_FACTORY_TYPE.Length; i++)
                         {
                             emsServerConfigManagement.GetEMSDestinationNameByKey4List(
                                        rootWebUrl, true, strItemVOWeb.id,
@@ -729,8 +729,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                                        ConstantsBWConfiguration.CONNECTION_FACTORY_TYPE[i]);
 
                             this.AddJMSDestinationObj4List(lsJMSDesVO,
-                                                               wepApplication.id,
-                                                               wepApplication.name,
+                                                               webApplication.id,
+                                                               webApplication.name,
                                                                temItemVOSiteCollection.name,
                                                                rootWebUrl,
                                                                strItemVOWeb.name,
@@ -753,8 +753,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                                        strItemVOJMSConnFactType.id);
 
                         this.AddJMSDestinationObj4List(lsJMSDesVO,
-                                                       wepApplication.id,
-                                                       wepApplication.name,
+                                                       webApplication.id,
+                                                       webApplication.name,
                                                        temItemVOSiteCollection.name,
                                                        rootWebUrl,
                                                        strItemVOWeb.name,
@@ -947,14 +947,14 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 return;
             }
 
-            ListViewItem itExConfig = null;
+            ListViewItem itemConfig = null;
 
             try
             {
                 if (lsViewListJMSDestination != null && lsViewListJMSDestination.CheckedItems.Count > 0)
                 {
-                    itExConfig = lsViewListJMSDestination.CheckedItems[0];
-                    object tmpTag = itExConfig.Tag;
+                    itemConfig = lsViewListJMSDestination.CheckedItems[0];
+                    object tmpTag = itemConfig.Tag;
                     if (tmpTag != null && tmpTag is JMSDestinationVO)
                     {
                         MaintainEMSDestinationNameForm emsDestinationNameForm = new MaintainEMSDestinationNameForm(this,
@@ -1602,8 +1602,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 e.Cancel = true;
                 return;
             }
-            ListViewItem itExConfig = lsViewNotificationEMSConfig.CheckedItems[0];
-            object tmpTag = itExConfig.Tag;
+            ListViewItem itemConfig = lsViewNotificationEMSConfig.CheckedItems[0];
+            object tmpTag = itemConfig.Tag;
             if (tmpTag != null && tmpTag is EMSConfigurationInfoVO)
             {
                 String siteCollectionName = ((EMSConfigurationInfoVO)tmpTag).SiteCollectionItemVO.id;

@@ -25,7 +25,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
                 MessageBox.Show(ex.Message, "System Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 this.Close();
@@ -83,7 +83,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
             }
         }
 
@@ -119,7 +119,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool".ToString());
+                LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
             }
         }
 

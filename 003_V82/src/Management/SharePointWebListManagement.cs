@@ -208,15 +208,15 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 return null;
 
             {
-                StringBuilder contentTepy = new StringBuilder();
+                StringBuilder eventTypes = new StringBuilder();
                 for (int count1 = 0, sum = bwSPEventRds.Count; count1 < sum; count1++)
                 {
                     SPEventReceiverDefinition rdNew = bwSPEventRds[count1];
-                    contentTepy.Append(rdNew.Type.ToString());
+                    eventTypes.Append(rdNew.Type.ToString());
                     if (count1 != (sum - 1))
-                        contentTepy.Append(",");
+                        eventTypes.Append(",");
                 }
-                result = new string[] { webName, spList.Title, contentTepy.ToString(), spList.ID.ToString() };
+                result = new string[] { webName, spList.Title, eventTypes.ToString(), spList.ID.ToString() };
             }
             return result;
 
@@ -233,11 +233,11 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 SPSecurity.RunWithElevatedPrivileges(delegate ()
                 {
                         SPServiceCollection services = SPFarm.Local.Services;
-                        foreach (SPService lsService in services)
+                        foreach (SPService service in services)
                         {
-                            if (lsService is SPWebService)
+                            if (service is SPWebService)
                             {
-                                SPWebService webService = (SPWebService)lsService;
+                                SPWebService webService = (SPWebService)service;
                                 foreach (SPWebApplication webapp in webService.WebApplications)
                                 {
                                     if (!(webapp is SPAdministrationWebApplication))
