@@ -27,12 +27,12 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             set { this.siteCollectionItemVO = value; }
         }
 
-        private HttpConfig emsConfig;
+        private HttpConfig httpConfig;
 
-        public HttpConfig EmsConfig
+        public HttpConfig HttpConfig
         {
-            get { return emsConfig; }
-            set { emsConfig = value; }
+            get { return httpConfig; }
+            set { httpConfig = value; }
         }
     }
 }

@@ -12,6 +12,6 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
 
         void PopSiteCollectionByWebApplication(ComboBox cmbWebApplication, ComboBox cmbSiteColl, string defaultSiteColl, List<WebApplicationsVO> lsWebApplicationsVO);
 
-        void LoadSelectedWebApplicationAndSiteCollection(ComboBox cmbWebApplication, ComboBox cmbSiteCollection, HttpConfigurationInfoVO EmsConfigInfoVO);
+        void LoadSelectedWebApplicationAndSiteCollection(ComboBox cmbWebApplication, ComboBox cmbSiteCollection, HttpConfigurationInfoVO httpConfigInfoVO);
     }
 }

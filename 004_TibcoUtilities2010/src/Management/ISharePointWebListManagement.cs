@@ -11,7 +11,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
 
         List<WebApplicationsVO> GetAllWebApplications4LocalFarm();
 
-        List<string[]> GetListOperationNames(string spSiteURL, string spWebNameID, string listID, List<string> lsEventType,List<HTTPDestinationVO> lstag);
+        List<string[]> GetListOperationNames(string spSiteURL, string spWebNameID, string listID, List<string> lsEventType,List<HTTPDestinationVO> httpDestinations);
 
 
     }

@@ -111,7 +111,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             return listNames;
         }
 
-        public List<string[]> GetListOperationNames(string spSiteURL, string spWebNameID, string listID, List<string> lsEventType, List<HTTPDestinationVO> htdes)
+        public List<string[]> GetListOperationNames(string spSiteURL, string spWebNameID, string listID, List<string> lsEventType, List<HTTPDestinationVO> httpDestinations)
         {
             List<string[]> ls = new List<string[]>();
 
@@ -130,14 +130,14 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                                 SPWeb spWeb = site.OpenWeb(new Guid(spWebNameID));
                                 if (listID == null)
                                 {
-                                    GetOperationNamesByWebNames(ls, spWeb, lsEventType, htdes);
+                                    GetOperationNamesByWebNames(ls, spWeb, lsEventType, httpDestinations);
                                 }
                                 else
                                 {
                                     SPList spList = spWeb.Lists[new Guid(listID)];
                                     string webName = "/" + spWeb.Name;
-                                    List<string[]> lsEventOperNames = GetOperationNamesByList(webName, spList, lsEventType, htdes);
-                                    List<string[]> lsRefreshOperNames = GetOperationNamesByList(webName, spList, null, htdes);
+                                    List<string[]> lsEventOperNames = GetOperationNamesByList(webName, spList, lsEventType, httpDestinations);
+                                    List<string[]> lsRefreshOperNames = GetOperationNamesByList(webName, spList, null, httpDestinations);
                                     if (lsEventOperNames != null)
                                     {
                                         foreach (string[] operName in lsEventOperNames)
@@ -159,14 +159,14 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                                 SPWebCollection webs = site.AllWebs;
                                 foreach (SPWeb spWeb in webs)
                                 {
-                                    GetOperationNamesByWebNames(ls, spWeb, lsEventType, htdes);
+                                    GetOperationNamesByWebNames(ls, spWeb, lsEventType, httpDestinations);
                                 }
                             }
                         }
                         catch (Exception e)
                         {
                             LogManagement.WriteLine(e.Message, LogLevel.ERROR, "JMS Management Tool");
-                            LogManagement.WriteLine("IndexFo throw new Exception(e.Message);rm-->getListOperationNames():" + e.StackTrace, LogLevel.ERROR, "JMS Management Tool");
+                            LogManagement.WriteLine("IndexForm-->getListOperationNames():" + e.StackTrace, LogLevel.ERROR, "JMS Management Tool");
                             throw new Exception(e.Message);
                         }
                     }
@@ -176,7 +176,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             return ls;
         }
 
-        private void GetOperationNamesByWebNames(List<string[]> ls, SPWeb spWeb, List<string> lsEventType, List<HTTPDestinationVO> htdes)
+        private void GetOperationNamesByWebNames(List<string[]> ls, SPWeb spWeb, List<string> lsEventType, List<HTTPDestinationVO> httpDestinations)
         {
             try
             {
@@ -185,8 +185,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 SPListCollection spLists = spWeb.Lists;
                 foreach (SPList spList in spLists)
                 {
-                    List<string[]> lsEventOperNames = GetOperationNamesByList(webName, spList, lsEventType, htdes);
-                    List<string[]> lsRefreshOperNames = GetOperationNamesByList(webName, spList, null, htdes);
+                    List<string[]> lsEventOperNames = GetOperationNamesByList(webName, spList, lsEventType, httpDestinations);
+                    List<string[]> lsRefreshOperNames = GetOperationNamesByList(webName, spList, null, httpDestinations);
                     if (lsEventOperNames != null)
                     {
                         foreach (string[] operName in lsEventOperNames)
@@ -206,13 +206,13 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception e)
             {
-                LogManagement.WriteLine(e.Message, LogLevel.ERROR, "JMS Management Tool".ToString());
-                LogManagement.WriteLine("IndexForm-->getListOperationNames():" + e.StackTrace, LogLevel.ERROR, "JMS Management Tool".ToString());
+                LogManagement.WriteLine(e.Message, LogLevel.ERROR, "JMS Management Tool");
+                LogManagement.WriteLine("IndexForm-->getListOperationNames():" + e.StackTrace, LogLevel.ERROR, "JMS Management Tool");
                 throw new Exception(e.Message);
             }
         }
 
-        private List<string[]> GetOperationNamesByList(string webName, SPList spList, List<string> lsEventType, List<HTTPDestinationVO> htdes)
+        private List<string[]> GetOperationNamesByList(string webName, SPList spList, List<string> lsEventType, List<HTTPDestinationVO> httpDestinations)
         {
             List<string[]> ls = new List<string[]>();
 
@@ -253,32 +253,32 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 {
                     HTTPDestinationVO httpdestinationVO = new HTTPDestinationVO();
                     StringBuilder operationName = new StringBuilder();
-                    StringBuilder emsServerInfo = new StringBuilder();
-                    emsServerInfo.Append(GetHttpListenerInfo(spList, speReceiver[j].Type.ToString()));
+                    StringBuilder httpListenerInfo = new StringBuilder();
+                    httpListenerInfo.Append(GetHttpListenerInfo(spList, speReceiver[j].Type.ToString()));
                     operationName.Append(speReceiver[j].Type.ToString());
-                    ls.Add(new string[] { webName, spList.Title, operationName.ToString(), "Event Handler", emsServerInfo.ToString() });
+                    ls.Add(new string[] { webName, spList.Title, operationName.ToString(), "Event Handler", httpListenerInfo.ToString() });
                     httpdestinationVO.NotificationTypeID = "Event Handler";
                     httpdestinationVO.WebName = webName;
                     httpdestinationVO.EventTypeID = speReceiver[j].Type.ToString();
                     httpdestinationVO.ListGUID = spList.ID.ToString();                    
-                    htdes.Add(httpdestinationVO);
+                    httpDestinations.Add(httpdestinationVO);
                 }
             }
             else
             {
-                StringBuilder emsServerInfo = new StringBuilder();
+                StringBuilder httpListenerInfo = new StringBuilder();
 
-                emsServerInfo.Append(GetHttpListenerInfo(spList, null));
+                httpListenerInfo.Append(GetHttpListenerInfo(spList, null));
                 HTTPDestinationVO httpdestinationVO = new HTTPDestinationVO();
 
-                if (!string.IsNullOrEmpty(emsServerInfo.ToString()))
+                if (!string.IsNullOrEmpty(httpListenerInfo.ToString()))
                 {
-                    ls.Add(new string[] { webName, spList.Title, "", "Refresh Data", emsServerInfo.ToString() });
+                    ls.Add(new string[] { webName, spList.Title, "", "Refresh Data", httpListenerInfo.ToString() });
                     httpdestinationVO.NotificationTypeID = "Refresh Data";
                     httpdestinationVO.WebName = webName;
                     httpdestinationVO.EventTypeID = null;
                     httpdestinationVO.ListGUID = spList.ID.ToString();
-                    htdes.Add(httpdestinationVO);
+                    httpDestinations.Add(httpdestinationVO);
                 }
             }
             return ls;
@@ -289,24 +289,23 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
         /// </summary>
         private string GetHttpListenerInfo(SPList list, string eventType)
         {
-            StringBuilder ss = new StringBuilder();
-            HttpConfig emsServerconfig = null;
+            StringBuilder serverUrls = new StringBuilder();
+            HttpConfig httpConfig = null;
             try
             {
                 if (eventType != null)
                 {
-                    string configkey = string.Empty;
-                    configkey = HttpConfig.HTTP_CONFIG_KEY + "." + list.Title + "." + eventType;
+                    string configkey = HttpConfig.HTTP_CONFIG_KEY + "." + list.Title + "." + eventType;
                     if (list.RootFolder.Properties.ContainsKey(configkey + ".Count"))
                     {
                         int count = Convert.ToInt32(list.RootFolder.Properties[configkey + ".Count"]);
                         for (int i = 1; i <= count; i++)
                         {
-                            emsServerconfig = HttpConfig.RestoreHttpConfigByXML(list.RootFolder.Properties[configkey + i].ToString(), HttpConfigManagement.GlobalSecurityKey);
-                            if (!ss.ToString().Split(',').Contains(emsServerconfig.ServerUrl))
+                            httpConfig = HttpConfig.RestoreHttpConfigByXML(list.RootFolder.Properties[configkey + i].ToString(), HttpConfigManagement.GlobalSecurityKey);
+                            if (!serverUrls.ToString().Split(',').Contains(httpConfig.ServerUrl))
                             {
-                                ss.Append(emsServerconfig.ServerUrl);
-                                ss.Append(",");
+                                serverUrls.Append(httpConfig.ServerUrl);
+                                serverUrls.Append(",");
                             }
                         }
                     }
@@ -314,18 +313,17 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 }
                 else
                 {
-                    string configkey = string.Empty;
-                    configkey = HttpConfig.HTTP_CONFIG_KEY + "." + list.Title + "." + EMSConfig.NOTIFICATION_TYPE_REFRESH_DATA;
+                    string configkey = HttpConfig.HTTP_CONFIG_KEY + "." + list.Title + "." + EMSConfig.NOTIFICATION_TYPE_REFRESH_DATA;
                     if (list.RootFolder.Properties.ContainsKey(configkey + ".Count"))
                     {
                         int count = Convert.ToInt32(list.RootFolder.Properties[configkey + ".Count"]);
                         for (int i = 1; i <= count; i++)
                         {
-                            emsServerconfig = HttpConfig.RestoreHttpConfigByXML(list.RootFolder.Properties[configkey + i].ToString(), HttpConfigManagement.GlobalSecurityKey);
-                            if (!ss.ToString().Split(',').Contains(emsServerconfig.ServerUrl))
+                            httpConfig = HttpConfig.RestoreHttpConfigByXML(list.RootFolder.Properties[configkey + i].ToString(), HttpConfigManagement.GlobalSecurityKey);
+                            if (!serverUrls.ToString().Split(',').Contains(httpConfig.ServerUrl))
                             {
-                                ss.Append(emsServerconfig.ServerUrl);
-                                ss.Append(",");
+                                serverUrls.Append(httpConfig.ServerUrl);
+                                serverUrls.Append(",");
                             }
                         }
                     }
@@ -337,7 +335,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 throw new Exception("Can't GetHttpListenerInfo!", e);
             }
 
-            return ss.ToString();
+            return serverUrls.ToString();
         }
 
         public List<WebApplicationsVO> GetAllWebApplications4LocalFarm()
@@ -348,8 +346,8 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 SPSecurity.RunWithElevatedPrivileges(
                     delegate()
                     {
-                        SPServiceCollection scs = SPFarm.Local.Services;
-                        foreach (SPService service in scs)
+                        SPServiceCollection services = SPFarm.Local.Services;
+                        foreach (SPService service in services)
                         {
                             if (service is SPWebService)
                             {

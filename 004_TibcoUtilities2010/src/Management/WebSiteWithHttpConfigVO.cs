@@ -20,12 +20,12 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             get { return siteCollectionGUID; }
             set { this.siteCollectionGUID = value; }
         }
-        private HttpConfig emsConfig;
+        private HttpConfig httpConfig;
 
-        public HttpConfig EmsConfig
+        public HttpConfig HttpConfig
         {
-            get { return emsConfig; }
-            set { emsConfig = value; }
+            get { return httpConfig; }
+            set { httpConfig = value; }
         }
     }
 }
