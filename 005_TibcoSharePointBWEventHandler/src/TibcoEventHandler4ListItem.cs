@@ -45,7 +45,7 @@ namespace Tibco.SharePointBW.EventHandler
         private static string XSD_LIST_ID = "ListId";
         private static string XSD_LISTITEM_ID = "ListItemId";
         private static string XSD_LISTITEM_DISPLAYNAME = "ListItemDisplayName";
-        private static string XSD_LISTIITEM_DATA = "ListItemData";
+        private static string XSD_LISTITEM_DATA = "ListItemData";
 
 
 
@@ -59,7 +59,7 @@ namespace Tibco.SharePointBW.EventHandler
         /// If contain the special charater and then using the <![CDATA[ to parse it. It will be used in the feature 
         /// Receiver, Event Handler etc.
         /// </summary>
-        private String EscapeXMLSpecialCharaters(String strSource)
+        private String EscapeXMLSpecialCharacters(String strSource)
         {
             if (strSource == null)
             {
@@ -71,9 +71,9 @@ namespace Tibco.SharePointBW.EventHandler
             }
             StringBuilder sb = new StringBuilder();
             bool isHaveSpecialCharacter = false;
-            string[] specialCharaters;
-            specialCharaters = new String[] { "&", "<", ">", "\'", "\"" };
-            foreach (string specialC in specialCharaters)
+            string[] specialCharacters;
+            specialCharacters = new String[] { "&", "<", ">", "\'", "\"" };
+            foreach (string specialC in specialCharacters)
             {
                 if (strSource.IndexOf(specialC) >= 0)
                 {
@@ -153,12 +153,10 @@ namespace Tibco.SharePointBW.EventHandler
                 Hashtable props = spList.RootFolder.Properties;
                 if (props.ContainsKey(HttpConfig.HTTP_CONFIG_KEY + "." + spList.Title + "." + Enum.GetName(eventtype.GetType(), eventtype)+".Count"))
                 {
-                    Hashtable subProps = spList.RootFolder.Properties;
-                    int number = Convert.ToInt32(subProps[HttpConfig.HTTP_CONFIG_KEY + "." + spList.Title + "." + Enum.GetName(eventtype.GetType(), eventtype)+".Count"]);
+                    int number = Convert.ToInt32(props[HttpConfig.HTTP_CONFIG_KEY + "." + spList.Title + "." + Enum.GetName(eventtype.GetType(), eventtype)+".Count"]);
                     for (int i = 1; i <= number; i++)
                     {
-                        Hashtable subsubProps = spList.RootFolder.Properties;
-                        string httpConfigXml = subsubProps[HttpConfig.HTTP_CONFIG_KEY + "." + spList.Title + "." + Enum.GetName(eventtype.GetType(), eventtype) + i].ToString();
+                        string httpConfigXml = props[HttpConfig.HTTP_CONFIG_KEY + "." + spList.Title + "." + Enum.GetName(eventtype.GetType(), eventtype) + i].ToString();
                         LogManagement.WriteLine("The HTTP Configuration information on root web:" + httpConfigXml, LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
                         configs.Add(HttpConfig.RestoreHttpConfigByXML(httpConfigXml, HttpConfigManagement.GlobalSecurityKey));
                     }
@@ -206,7 +204,7 @@ namespace Tibco.SharePointBW.EventHandler
 
                 Hashtable dataMsg = GetEventMessage(properties, spSite);
                 // Publish Message to EMS Topic. 
-                List<string> orderNames = new List<string>() { XSD_EVENT_TYPE,XSD_TRIGGER_DATE_TIME, XSD_CURRENT_USER_ID, XSD_CURRENT_USER_NAME, XSD_WEB_SITE_ID, XSD_WEB_SITE_URL, XSD_LIST_TITLE, XSD_LIST_ID, XSD_LISTITEM_ID, XSD_LISTITEM_DISPLAYNAME, XSD_LISTIITEM_DATA };
+                List<string> orderNames = new List<string>() { XSD_EVENT_TYPE,XSD_TRIGGER_DATE_TIME, XSD_CURRENT_USER_ID, XSD_CURRENT_USER_NAME, XSD_WEB_SITE_ID, XSD_WEB_SITE_URL, XSD_LIST_TITLE, XSD_LIST_ID, XSD_LISTITEM_ID, XSD_LISTITEM_DISPLAYNAME, XSD_LISTITEM_DATA };
 
                 string messageBody = GenerateXMLByDictionary(dataMsg, orderNames);
                 IDictionary<string, Object> propertyMap = new Dictionary<string, Object>(); 
@@ -251,10 +249,10 @@ namespace Tibco.SharePointBW.EventHandler
                 hashTable.Add(XSD_EVENT_TYPE, properties.EventType.ToString());
                 hashTable.Add(XSD_TRIGGER_DATE_TIME, DateTime.Now.ToString());
                 hashTable.Add(XSD_CURRENT_USER_ID, properties.Web.CurrentUser.ID.ToString());
-                hashTable.Add(XSD_CURRENT_USER_NAME, EscapeXMLSpecialCharaters(properties.Web.CurrentUser.Name));
+                hashTable.Add(XSD_CURRENT_USER_NAME, EscapeXMLSpecialCharacters(properties.Web.CurrentUser.Name));
                 hashTable.Add(XSD_WEB_SITE_ID, spSite.ID.ToString());
-                hashTable.Add(XSD_WEB_SITE_URL, EscapeXMLSpecialCharaters(spSite.Url));
-                hashTable.Add(XSD_LIST_TITLE, EscapeXMLSpecialCharaters(properties.ListTitle));
+                hashTable.Add(XSD_WEB_SITE_URL, EscapeXMLSpecialCharacters(spSite.Url));
+                hashTable.Add(XSD_LIST_TITLE, EscapeXMLSpecialCharacters(properties.ListTitle));
                 hashTable.Add(XSD_LIST_ID, properties.ListId.ToString());
                 hashTable.Add(XSD_LISTITEM_ID, properties.ListItemId.ToString());
 
@@ -267,9 +265,9 @@ namespace Tibco.SharePointBW.EventHandler
                     {
                         havingListItem = true;
                         SPListItem spListItem = properties.ListItem;
-                        hashTable.Add(XSD_LISTITEM_DISPLAYNAME, EscapeXMLSpecialCharaters(spListItem.DisplayName));
+                        hashTable.Add(XSD_LISTITEM_DISPLAYNAME, EscapeXMLSpecialCharacters(spListItem.DisplayName));
                         LogManagement.WriteLine("spListItem.DisplayName" + spListItem.DisplayName, LogLevel.DEBUG, TibcoAppName.EVENT_HANDLER);
-                        hashTable.Add(XSD_LISTIITEM_DATA, ParseListItemAsXML(properties));
+                        hashTable.Add(XSD_LISTITEM_DATA, ParseListItemAsXML(properties));
                     }
                     catch (Exception ex)
                     {
@@ -304,11 +302,11 @@ namespace Tibco.SharePointBW.EventHandler
             {
 
                 SPListItem spListItem = properties.ListItem;
-                SPFieldCollection Fields = spListItem.Fields;
+                SPFieldCollection fields = spListItem.Fields;
                 HashSet<String> keysSet = new HashSet<string>();
                 Hashtable fieldHashtable = new Hashtable();
                 // fields handling
-                foreach (SPField field in Fields)
+                foreach (SPField field in fields)
                 {
                     if (!keysSet.Contains(field.StaticName) && !field.Hidden)
                     {
@@ -339,7 +337,7 @@ namespace Tibco.SharePointBW.EventHandler
                     sbXML.Append(childNode.Key);
                     sbXML.Append(">");
                     string subData = childNode.Value.ToString();
-                    sbXML.Append(EscapeXMLSpecialCharaters(subData));
+                    sbXML.Append(EscapeXMLSpecialCharacters(subData));
                     sbXML.Append("</");
                     sbXML.Append(childNode.Key);
                     sbXML.Append(">");
@@ -432,14 +430,13 @@ namespace Tibco.SharePointBW.EventHandler
             {
                 if (data.ContainsKey(localname))
                 {
-                    string locolvalue = (string)data[localname];
-                    xmlbuilder.Append(("<"
-                                    + (localname + ">")));
-                    if (locolvalue != null)
+                    string localValue = (string)data[localname];
+                    xmlbuilder.Append("<" + localname + ">");
+                    if (localValue != null)
                     {
-                        xmlbuilder.Append(locolvalue);
+                        xmlbuilder.Append(localValue);
                     }
-                    xmlbuilder.Append(("</" + (localname + ">")));
+                    xmlbuilder.Append("</" + localname + ">");
                 }
 
             }
