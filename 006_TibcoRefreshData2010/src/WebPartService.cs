@@ -36,8 +36,7 @@ namespace Tibco.SharePointBW.Webparts
                 SPListItemCollection folders = currentList.Folders;
 
                 System.Text.StringBuilder strBuilder = new System.Text.StringBuilder();
-                bool isDocLibraryFlag = false;
-                isDocLibraryFlag = string.Compare(SharePointCommonHelper.Document_Libraries, SharePointCommonHelper.GetListNameByCatalog(currentList)) == 0;
+                bool isDocLibraryFlag = string.Compare(SharePointCommonHelper.Document_Libraries, SharePointCommonHelper.GetListNameByCatalog(currentList)) == 0;
                 if (isDocLibraryFlag)
                 {
                     #region log
@@ -168,12 +167,12 @@ namespace Tibco.SharePointBW.Webparts
                 SPWeb rootWeb = spWeb.Site.RootWeb;
                 if (rootWeb != null && rootWeb.AllProperties.ContainsKey(EMSConfig.EMS_CONFIG_KEY))
                 {
-                    string EMSServerConfigDetail = (string)rootWeb.AllProperties[EMSConfig.EMS_CONFIG_KEY];
+                    string emsServerConfigDetail = (string)rootWeb.AllProperties[EMSConfig.EMS_CONFIG_KEY];
                     #region Log
                     LogManagement.WriteLine("The EMS Configuration information on Refresh Data WebPart was found.",
                         LogLevel.INFO, "RefreshData WebPart");
                     #endregion
-                    res = EMSConfig.RestoreEMSConfigByXML(EMSServerConfigDetail, EMSServerConfigManagement.GlobalSecurityKey);
+                    res = EMSConfig.RestoreEMSConfigByXML(emsServerConfigDetail, EMSServerConfigManagement.GlobalSecurityKey);
 
                 }
                 if (res == null)

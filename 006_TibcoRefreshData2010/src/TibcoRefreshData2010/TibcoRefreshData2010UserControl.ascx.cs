@@ -35,8 +35,8 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2010
             SPList list = currentContext.List;
             SPBasePermissions permissions = SPBasePermissions.AddListItems | SPBasePermissions.EditListItems | SPBasePermissions.DeleteListItems;
 
-            bool isCurrentUserList = list.DoesUserHavePermissions(permissions);
-            if (isCurrentUserList)
+            bool hasRefreshDataPermission = list.DoesUserHavePermissions(permissions);
+            if (hasRefreshDataPermission)
                 btnRefreshData.OnClientClick = WebPartConstants.RefreshDataOnClientClickConfirm;
             else
             {
@@ -57,13 +57,13 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2010
             string currentUserName = "";
 
             //  Get Current Web and list information
-            string webAppUser_URL = "";
+            string webUrl = "";
 
             //  current web uid, For example: {190AD040-1C41-4757-BF7E-E1E229DDA8CA}
-            string webAppSite_UID = "";
+            string webId = "";
             //  current list uid, For example: {190AD040-1C41-4757-BF7E-E1E229DDA8CA}
-            string currentList_UID = "";
-            string currentList_DisplayName = "";
+            string currentListId = "";
+            string currentListTitle = "";
 
             SPSite site=null;    //Current site collection
             SPWeb currentWeb=null;   //Current web
@@ -72,7 +72,7 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2010
 
                 //******Get Web Information from SPContext************************
                 site = (SPSite)Context.Items["HttpHandlerSPSite"];
-                string curHardUrl = site.Url.ToString();
+                string curHardUrl = site.Url;
 
                 //  Get WebAPP User Information, All users including the Administrator user.
                 currentWeb = (SPWeb)Context.Items["HttpHandlerSPWeb"];
@@ -80,11 +80,11 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2010
                 {
                     currentUserId = currentWeb.CurrentUser.ID.ToString();
                     currentUserName = currentWeb.CurrentUser.Name;
-                    webAppUser_URL = currentWeb.Url;
+                    webUrl = currentWeb.Url;
 
                     Guid curWebGUID = currentWeb.ID;
 
-                    webAppSite_UID = currentWeb.ID.ToString();
+                    webId = currentWeb.ID.ToString();
 
                 }
 
@@ -106,8 +106,8 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2010
                 Guid ListID=currentContext.ListId;
 
                 //  List GUID, current list uid, For example: {190AD040-1C41-4757-BF7E-E1E229DDA8CA} 
-                currentList_UID = currentContext.ListId.ToString();
-                currentList_DisplayName = currentContext.List == null ? "" : currentContext.List.Title;
+                currentListId = currentContext.ListId.ToString();
+                currentListTitle = currentContext.List == null ? "" : currentContext.List.Title;
                 
             }
             catch (Exception ex)
@@ -138,10 +138,10 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2010
                 .Append(eventTime).Append(WebPartConstants.SPRefreshDataEMSMessageSplitStr)
                 .Append(currentUserId).Append(WebPartConstants.SPRefreshDataEMSMessageSplitStr)
                 .Append(currentUserName).Append(WebPartConstants.SPRefreshDataEMSMessageSplitStr)
-                .Append(webAppSite_UID).Append(WebPartConstants.SPRefreshDataEMSMessageSplitStr)
-                .Append(webAppUser_URL).Append(WebPartConstants.SPRefreshDataEMSMessageSplitStr)
-                .Append(currentList_UID).Append(WebPartConstants.SPRefreshDataEMSMessageSplitStr)
-                .Append(currentList_DisplayName);
+                .Append(webId).Append(WebPartConstants.SPRefreshDataEMSMessageSplitStr)
+                .Append(webUrl).Append(WebPartConstants.SPRefreshDataEMSMessageSplitStr)
+                .Append(currentListId).Append(WebPartConstants.SPRefreshDataEMSMessageSplitStr)
+                .Append(currentListTitle);
 
                 var dict = new Dictionary<string, object>();
                 dict.Add("NOTIFICATION_TYPE", "REFRESH_DATA");
@@ -158,15 +158,15 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2010
                 }
 
                 //Send http notification message
-                List<string> sendedServerUrls = new List<string>();
+                List<string> sentServerUrls = new List<string>();
                 foreach (WCF.Custom.HTTP.HttpConfig http in httpInfo)
                 {
-                    if (!sendedServerUrls.Contains(http.ServerUrl))
+                    if (!sentServerUrls.Contains(http.ServerUrl))
                     {
                         WCF.Custom.HTTP.PublishHttpMessageService publishHttp = new WCF.Custom.HTTP.PublishHttpMessageService(http);
                         publishHttp.PublishHttpMessage(srb.ToString(), dict);
 
-                        sendedServerUrls.Add(http.ServerUrl);
+                        sentServerUrls.Add(http.ServerUrl);
                     }
                 }
             }

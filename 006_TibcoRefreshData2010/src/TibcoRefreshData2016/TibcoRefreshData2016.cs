@@ -52,13 +52,13 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2016
             #endregion
             try
             {
-                SPContext UpdateSPContext = (SPContext)(this.Context.Items["DefaultSPContext"]);
-                SPList currentList = UpdateSPContext.List;
+                SPContext currentSPContext = (SPContext)(this.Context.Items["DefaultSPContext"]);
+                SPList currentList = currentSPContext.List;
                 SPBasePermissions refreshDataPermission = SPBasePermissions.AddListItems |
                     SPBasePermissions.EditListItems |
                     SPBasePermissions.DeleteListItems;
-                bool hasRmPermission = currentList.DoesUserHavePermissions(refreshDataPermission);
-                if (hasRmPermission)
+                bool hasRefreshDataPermission = currentList.DoesUserHavePermissions(refreshDataPermission);
+                if (hasRefreshDataPermission)
                 {
                     btnRefreshData.OnClientClick = WebPartConstants.RefreshDataOnClientClickConfirm;
                 }
@@ -98,7 +98,7 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2016
             try
             {
                 spSite = (SPSite)(this.Context.Items["HttpHandlerSPSite"]);
-                string siteId = spSite.Url.ToString();
+                string siteId = spSite.Url;
                 //get current spweb from the http context items
                 spWeb = (SPWeb)(this.Context.Items["HttpHandlerSPWeb"]);
                 if (spWeb != null)
@@ -141,8 +141,8 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2016
             bool sendSuccess = false;
             try
             {
-                EMSConfig EMSDestinationConfigDetail = webPartService.GetEMSDestinationConfig(spWeb, spList);
-                List<HttpConfig> HttpDestinationConfigDetail = webPartService.GetHTTPDestinationConfig(spWeb, spList);
+                EMSConfig emsDestinationConfigDetail = webPartService.GetEMSDestinationConfig(spWeb, spList);
+                List<HttpConfig> httpDestinationConfigDetail = webPartService.GetHTTPDestinationConfig(spWeb, spList);
 
                 StringBuilder emsMessage = new StringBuilder(WebPartConstants.RefreshDataHeadKeyWords);
                 emsMessage.Append(WebPartConstants.SPRefreshDataEMSMessageSplitStr)
@@ -164,7 +164,7 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2016
                 #endregion
                 try
                 {
-                    PublishEmsMessageService pEmsMessage = new PublishEmsMessageService(EMSDestinationConfigDetail);
+                    PublishEmsMessageService pEmsMessage = new PublishEmsMessageService(emsDestinationConfigDetail);
                     string success = pEmsMessage.PublishJMSMessage(emsMessage.ToString(), customAttributes);
                     if (success.Equals(WCFConstants.SUCESS_PREFIX))
                     {
@@ -180,7 +180,7 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2016
                     LogManagement.WriteLine("EMS Exception:" + emsEx.StackTrace, LogLevel.ERROR, "RefreshData WebPart");
                 }
                 List<string> usedServerUrlList = new List<string>();
-                foreach (HttpConfig httpConfig in HttpDestinationConfigDetail)
+                foreach (HttpConfig httpConfig in httpDestinationConfigDetail)
                 {
                     if (!usedServerUrlList.Contains(httpConfig.ServerUrl))
                     {
@@ -199,7 +199,7 @@ namespace Tibco.SharePointBW.Webparts.TibcoRefreshData2016
                 sendSuccess = false;
             }
             
-            if (sendSuccess == true)
+            if (sendSuccess)
             {
                 #region Log
                 LogManagement.WriteLine("Send data to EMS successfully", LogLevel.INFO, "RefreshData WebPart");
