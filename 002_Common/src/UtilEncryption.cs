@@ -10,17 +10,17 @@ namespace Tibco.SharePointBW.Common
 {
     public class UtilEncryption
     {
-        SymmetricAlgorithm provider; // encruition algorithm
+        SymmetricAlgorithm provider; // encryption algorithm
 
-        byte[] m_key; // encruition key
+        byte[] m_key; // encryption key
         byte[] m_iv; // Initialization vector encryption
 
         private UTF8Encoding m_utf8 = new UTF8Encoding();
 
-        // Constructor is encrupted key and algorithm 
+        // Constructor with the encryption key and algorithm 
         public UtilEncryption(string algorithmName, string key)
         {
-            // encrupition algorithm instance
+            // encryption algorithm instance
             provider = SymmetricAlgorithm.Create(algorithmName);
 
             // key specified long, all get Chinese is also two bytes
@@ -40,7 +40,7 @@ namespace Tibco.SharePointBW.Common
             m_iv = new byte[] { 0x12, 0x34, 0x56, 0x78, 0x90, 0xAB, 0xCD, 0xEF };
         }
 
-        // constructor encrupquition key specification 
+        // constructor with the encryption key specification 
         public UtilEncryption(string key)
             : this("TripleDES", key)
         {
@@ -62,10 +62,10 @@ namespace Tibco.SharePointBW.Common
         //  decrypt a string
         public string Decrypt(string text)
         {
-            // base64-decoding decrypits 
+            // base64-decoding decrypts 
             byte[] src = Convert.FromBase64String(text);
 
-            // decrypition.
+            // decryption.
             byte[] dest = Transform(src, provider.CreateDecryptor(m_key, m_iv));
 
             // byte to char.
@@ -101,21 +101,21 @@ namespace Tibco.SharePointBW.Common
             // Cipher object
             UtilEncryption des = new UtilEncryption(key);
 
-            // encrypitions
+            // encryption
             return des.Encrypt(clearText);
         }
 
-        // decrypitions
+        // decryption
         public static string Decrypt(string encryptedText, string key)
         {
             // Cipher object
             UtilEncryption des = new UtilEncryption(key);
 
-            // decrypitions
+            // decryption
             return des.Decrypt(encryptedText);
         }
 
-        // encrypition SHA1
+        // encryption SHA1
         public static string EncryptSHA1(string clearText)
         {
             if (string.IsNullOrEmpty(clearText))
@@ -129,7 +129,7 @@ namespace Tibco.SharePointBW.Common
             return BitConverter.ToString(encrypted).Replace("-", "");
         }
 
-        // encrypition MD5
+        // encryption MD5
         public static string EncryptMD5(string clearText)
         {
             if (string.IsNullOrEmpty(clearText))
