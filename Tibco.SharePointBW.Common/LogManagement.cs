@@ -99,7 +99,7 @@ namespace Tibco.SharePointBW.Common
                 fs.Seek(0, SeekOrigin.End);
                 sw = new StreamWriter(fs, Encoding.UTF8);
 
-                string outputs = string.Format("{0} [{1}] {2}: {3} \r\n", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), loglevel, appName, dataText);
+                string outputs = string.Format("{0} [{1}] {2}: {3} \r\n", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), loglevel, appName.ToString(), dataText);
 
                 sw.WriteLine(outputs);
 
