@@ -141,7 +141,7 @@ namespace Tibco.SharePointBW.Common
             return ret;
         }
 
-        public static void WriteFile(string filename, byte[] dataText)
+        public static bool WriteFile(string filename, byte[] dataText)
         {
             try
             {
@@ -152,7 +152,9 @@ namespace Tibco.SharePointBW.Common
             }
             catch (Exception)
             {
+                return false;
             }
+            return true;
         }
     }
 

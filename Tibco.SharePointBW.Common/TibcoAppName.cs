@@ -8,6 +8,6 @@ namespace Tibco.SharePointBW.Common
         public const string EXCHANGE_DATA_WEBPART = "Exchange data webpart";
         public const string REFRESH_DATA_WEBPART = "RefreshData WebPart";
         public const string Common_Function = "TIBCO Common DLL";
-        public const string PURGE_DATA_POWERSHELL = "TIBCO Common DLL";
+        public const string PURGE_DATA_POWERSHELL = "TIBCO Purge Data PowerShell";
     }
 }
