@@ -286,7 +286,7 @@ namespace Tibco.SharePointBW.EventHandler
             }
             catch (Exception ex)
             {
-                LogManagement.WriteLine("The program executed getEventMessage throws:" + ex.InnerException, LogLevel.WARNING, TibcoAppName.EVENT_HANDLER);
+                LogManagement.WriteLine("The program executed getEventMessage throws:" + ex.Message, LogLevel.WARNING, TibcoAppName.EVENT_HANDLER);
             }
             return hashTable;
         }
