@@ -212,6 +212,7 @@ namespace Tibco.SharePointBW.Webparts
                 LogManagement.WriteLine(exp.Message, LogLevel.ERROR, "RefreshData WebPart");
                 LogManagement.WriteLine(exp.StackTrace, LogLevel.ERROR, "RefreshData WebPart");
                 #endregion
+                res = null;
             }
             return res;
         }
