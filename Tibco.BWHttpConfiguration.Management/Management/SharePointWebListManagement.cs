@@ -54,6 +54,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                                     }
                                 }
 
+                                web.Dispose();
                             }
                         }
                     }
@@ -84,6 +85,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                         {
                             SPWeb web = site.OpenWeb(guidWeb);
                             SPListCollection lists = web.Lists;
+                            using (web)
                             foreach (SPList list in lists)
                             {
                                 if (!list.Hidden)
@@ -128,6 +130,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                             {
                                 //Init Web List DropedDown Box
                                 SPWeb spWeb = site.OpenWeb(new Guid(spWebNameID));
+                                using (spWeb)
                                 if (listID == null)
                                 {
                                     GetOperationNamesByWebNames(ls, spWeb, lsEventType, httpDestinations);
@@ -160,6 +163,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                                 foreach (SPWeb spWeb in webs)
                                 {
                                     GetOperationNamesByWebNames(ls, spWeb, lsEventType, httpDestinations);
+                                    spWeb.Dispose();
                                 }
                             }
                         }

@@ -25,7 +25,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             if (obj != null && this.GetType().Equals(obj.GetType()))
             {
                 StrItemVO t = (StrItemVO)obj;
-                return id.Equals(t.id);
+                return string.Equals(id, t.id);
             }
             else
             {
@@ -34,7 +34,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
         }
         public override int GetHashCode()
         {
-            return id.GetHashCode();
+            return id == null ? 0 : id.GetHashCode();
         }
     }
 }

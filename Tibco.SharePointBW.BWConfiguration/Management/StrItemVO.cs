@@ -33,14 +33,14 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             if (obj != null && this.GetType().Equals(obj.GetType()))
             {
                 StrItemVO s = (StrItemVO)obj;
-                return this.id.Equals(s.id);
+                return string.Equals(this.id, s.id);
             }
             return false;
         }
 
         public override int GetHashCode()
         {            
-            return this.id.GetHashCode();
+            return this.id == null ? 0 : this.id.GetHashCode();
         }
 
     }
