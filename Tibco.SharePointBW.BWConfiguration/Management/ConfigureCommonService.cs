@@ -66,7 +66,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             cmbSiteColl.Items.Add(defaultSiteColItemVO);
             cmbSiteColl.SelectedItem = defaultSiteColItemVO;
 
-            if (ConstantsBWConfiguration.NOT_SELECTED_NAME.Equals(webApplicationItemVO)) 
+            if (webApplicationItemVO == null || ConstantsBWConfiguration.NOT_SELECTED_NAME.Equals(webApplicationItemVO.id))
             {
                 return;
             }

@@ -77,6 +77,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             {
                 LogManagement.WriteLine(ex.Message, LogLevel.ERROR, this.ToString());
                 LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, this.ToString());
+                returnvalue = false;
             }
 
             return returnvalue;
@@ -163,7 +164,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                 {
                     factory = new TopicConnectionFactory(emsConfig.ProviderURL);
                 }
-                factory.CreateTopicConnection(emsConfig.EMSUserName, emsConfig.EMSPassword);
+                factory.CreateTopicConnection(emsConfig.EMSUserName, emsConfig.EMSPassword).Close();
             }
             catch (Exception e)
             {

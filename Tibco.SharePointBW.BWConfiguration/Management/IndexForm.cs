@@ -1016,6 +1016,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Delete JMS Destination", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
                 LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "JMS Management Tool");
             }
@@ -1296,6 +1297,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
             }
             catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Bind Event Handler Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 LogManagement.WriteLine(ex.Message, LogLevel.ERROR, "JMS Management Tool");
                 LogManagement.WriteLine(ex.StackTrace, LogLevel.ERROR, "JMS Management Tool");
             }

@@ -48,6 +48,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                                     webNames.Add(strItemVO);
                                 }
                             }
+                            spWeb.Dispose();
                         }
                     }
                 }
@@ -77,6 +78,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                         SPWeb spWeb = currentSite.OpenWeb(guidWeb);
                         SPListCollection lists = spWeb.Lists;
 
+                        using (spWeb)
                         foreach (SPList list in lists)
                         {
                             if (!list.Hidden)
@@ -115,6 +117,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                         if (spWebNameID != null)
                         {
                             SPWeb spWeb = currentSite.OpenWeb(new Guid(spWebNameID));
+                            using (spWeb)
                             if (listID == null)
                             {
                                 GetOperationNamesByWebNames(ls, spWeb, lsEventType);
@@ -136,6 +139,7 @@ namespace Tibco.SharePointBW.BWConfiguration.Management
                             foreach (SPWeb spWeb in spWebs)
                             {
                                 GetOperationNamesByWebNames(ls, spWeb, lsEventType);
+                                spWeb.Dispose();
                             }
                         }
                     }
