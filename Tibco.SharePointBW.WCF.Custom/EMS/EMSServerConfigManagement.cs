@@ -71,7 +71,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EMS
                         using (SPSite site = new SPSite(sharePointURL))
                         {
                             //connect to root web
-                            site.OpenWeb("");
+                            site.OpenWeb("").Dispose();
 
                             site.RootWeb.AllProperties[EMSConfig.EMS_CONFIG_KEY] = emsConfig.SerializeToXMLstring(GlobalSecurityKey);
                             site.RootWeb.Update();

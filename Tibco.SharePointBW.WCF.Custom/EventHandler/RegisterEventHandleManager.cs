@@ -116,6 +116,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EventHandler
                         {
                             //Get the Web whose name is webName
                             oWeb = site.OpenWeb(webName);
+                            using (oWeb)
                             if (oWeb != null)
                             {
                                 if (registerConfig != null
@@ -185,6 +186,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EventHandler
                         {
                             web = site.OpenWeb(webName);
                             //Remove All the registered EventReceivers of the Web named webName
+                            using (web)
                             for (int i = web.EventReceivers.Count - 1; i >= 0; i--)
                             {
                                 web.EventReceivers[i].Delete();
@@ -232,6 +234,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EventHandler
                                 }
                                 List<string> lsListNames = registerConfig.ListNames;
                                 List<string> lsListGUIDs = registerConfig.ListGUIDs;
+                                using (web)
                                 if ((lsListNames != null && lsListNames.Count > 0)
                                     || (lsListGUIDs != null && lsListGUIDs.Count > 0))
                                 {
@@ -363,6 +366,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EventHandler
                                 }
                                 List<string> lsListGUIDs = registerConfig.ListGUIDs;
                                 List<string> lsListNames = registerConfig.ListNames;
+                                using (web)
                                 if ((lsListNames != null && lsListNames.Count > 0)
                                     || (lsListGUIDs != null && lsListGUIDs.Count > 0))
                                 {
@@ -457,6 +461,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EventHandler
                 using (SPSite site = new SPSite(registerConfig.SiteUrl))
                 {
                     SPWeb web = site.OpenWeb(registerConfig.WebName);
+                    using (web)
                     if (web != null)
                     {
                         if (registerConfig.BWebScope)
@@ -522,6 +527,7 @@ namespace Tibco.SharePointBW.WCF.Custom.EventHandler
                 using (SPSite site = new SPSite(registerConfig.SiteUrl))
                 {
                     SPWeb web = site.OpenWeb(registerConfig.WebName);
+                    using (web)
                     if (web != null)
                     {
                         //Delete EventReceivers of ContentType in Web scope

@@ -39,7 +39,7 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
                     {
                         using (SPSite site = new SPSite(sharePointURL))
                         {
-                            site.OpenWeb("");
+                            site.OpenWeb("").Dispose();
                             site.RootWeb.AllProperties[HttpConfig.HTTP_CONFIG_KEY] = httpConfig.SerializeToXMLstring(GlobalSecurityKey);
                             site.RootWeb.Update();
                         }
@@ -93,6 +93,7 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
                                         IRegisterEventHandleManager registerEventHandleHelper = new RegisterEventHandleManager();
                                         registerEventHandleHelper.unregister4List(spList, WCFConstants.GetAllEventTypes());
                                     }
+                                    web.Dispose();
                                 }
                             }
                         }
@@ -195,6 +196,7 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
                         {
                             SPWeb spWeb = null;
                             spWeb = getSPWebByWebTag(site, useGUID, webTag);
+                            using (spWeb)
                             if (null != spWeb)
                             {
                                 if (listTag != null)
@@ -248,6 +250,7 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
                         using (SPSite site = new SPSite(sharePointURL))
                         {
                             SPWeb spWeb = getSPWebByWebTag(site, useGUID, webTag);
+                            using (spWeb)
                             if (null != spWeb)
                             {
                                 if (listTag != null)

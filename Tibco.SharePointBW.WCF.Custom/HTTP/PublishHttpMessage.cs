@@ -38,7 +38,7 @@ namespace Tibco.SharePointBW.WCF.Custom.HTTP
                         }
                     }
                     LogManagement.WriteLine("Publish HTTP Message happended error:", LogLevel.ERROR, WCFConstants.WCFCUSTOMWFSERVICENAME);
-                    if (attempt < maxAttempts)
+                    if (attempt + 1 < maxAttempts)
                     {
                         if (httpConfig.RetriesInterval > 0)
                         {

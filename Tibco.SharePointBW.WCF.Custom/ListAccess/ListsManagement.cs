@@ -100,7 +100,7 @@ namespace Tibco.SharePointBW.WCF.Custom.ListAccess
             {
                 LogManagement.WriteLine(e.Message, LogLevel.ERROR, "Contoso Custom WCF");
                 LogManagement.WriteLine(e.StackTrace, LogLevel.ERROR, "Contoso Custom WCF");
-
+                throw new Exception(e.Message);
             }
             return listLists.ToArray();
         }

@@ -197,8 +197,10 @@ namespace Tibco.SharePointBW.WCF.Custom.PowerShell
                                                 }
 
                                             }
+                                            spWeb.Dispose();
                                         }
 
+                                        spSite.Dispose();
                                     }
 
                                 };
